@@ -1,0 +1,188 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using CyleDor.Connector;
+using CyleDor.MJFileInfo;
+using CyleDor.DorbeRio.Forms;
+
+namespace CyleDor.MJUIContent
+{
+    public partial class TotalLauncherWindow : MJAlphaBlendingForm
+    {
+        /// <summary>
+        /// Handles a left click on the start control. A ping state of 0 starts the client directly;
+        /// any other state runs the download in the background first.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitEvent(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            // wkUiNLHYmT is a one-shot gate. Once it is cleared, further clicks are ignored until
+            // a fresh window replaces this one.
+            if (!wkUiNLHYmT) return;
+
+            MJFastPing ping = (MJFastPing)ComputerInfo.Connection.Server.Ping;
+            if (ping == null) return;
+            if (string.IsNullOrEmpty(ping.Address)) return;
+
+            if (ping.State == 0)
+            {
+                startClient(null, null);
+                return;
+            }
+
+            // The gate is cleared only after the early exits, so a missing ping or address leaves
+            // the control clickable.
+            wkUiNLHYmT = false;
+
+            BackgroundWorker bw1 = new BackgroundWorker();
+            bw1.DoWork += new DoWorkEventHandler(startClientDownload);
+            bw1.WorkerReportsProgress = true;
+            bw1.WorkerSupportsCancellation = true;
+            bw1.ProgressChanged += new ProgressChangedEventHandler(proChanged);
+            // The same startClient handler runs when the worker completes, so the client is
+            // started after the download.
+            bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(startClient);
+            RunWorker(bw1);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ClickEvent(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            if (!wkUiNLHYmT) return;
+
+            wkUiNLHYmT = false;
+
+            // The player is stopped only when it is currently playing. In any other state the
+            // reference is kept until ReleaseResources.
+            if (OTCivIC3S1 != null && OTCivIC3S1.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
+            {
+                OTCivIC3S1.Stop();
+                OTCivIC3S1 = null;
+            }
+
+            ReleaseResources();
+            ChangeWindow(new TotalLauncherWindow());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HomepageEvent(object b, MouseEventArgs c)
+        {
+            if (c.Button != MouseButtons.Left) return;
+            if (!wkUiNLHYmT) return;
+
+            wkUiNLHYmT = false;
+
+            // A CleanUp failure is swallowed, so the window is still replaced.
+            try
+            {
+                CleanUp();
+            }
+            catch (Exception)
+            {
+            }
+
+            if (OTCivIC3S1 != null && OTCivIC3S1.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
+            {
+                OTCivIC3S1.Stop();
+                OTCivIC3S1 = null;
+            }
+
+            ReleaseResources();
+            ChangeWindow(new TotalLauncherWindow());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DocumentCompletedEvent(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            // Frames and redirects raise this event several times. Only the final load of the
+            // browser's own URL goes on, and about:blank is skipped.
+            if (kCdicFMTTX.IsBusy) return;
+
+            if (string.Compare(kCdicFMTTX.Url.ToString(), e.Url.ToString()) != 0) return;
+
+            if (string.Compare(e.Url.ToString(), "about:blank") == 0) return;
+
+            addEventHandler();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OptionChanger(String str)
+        {
+            MessageBox.Show(MesssagingBox.message[0] + str);
+
+            // If the file named by message 33 is absent, the launcher closes instead of reopening.
+            if (!File.Exists(MesssagingBox.message[33]))
+            {
+                this.Close();
+                return;
+            }
+
+            try
+            {
+                CleanUp();
+            }
+            catch (Exception)
+            {
+            }
+
+            ChangeWindow(new TotalLauncherWindow());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void addEventHandler()
+        {
+            HtmlElement p2 = kCdicFMTTX.Document.GetElementById("ClientUpdate");
+
+            // When the element is missing, bundled page 2 is loaded first, then page 3, and the
+            // third miss reopens the launcher. Each bundled load raises DocumentCompleted again,
+            // which re-enters here.
+            if (p2 == null)
+            {
+                if (XS8iYuG82u == 0)
+                    kCdicFMTTX.DocumentStream = new MemoryStream(settings.LISTBYTES2);
+                else if (XS8iYuG82u == 1)
+                    kCdicFMTTX.DocumentStream = new MemoryStream(settings.LISTBYTES3);
+                else
+                    OptionChanger("ClientUpdate");
+
+                XS8iYuG82u++;
+                return;
+            }
+
+            MJListInfo listInfo = (MJListInfo)MJListParser.Parse(p2.InnerText, kCdicFMTTX.Url.ToString());
+
+            if (listInfo == null)
+            {
+                MessageBox.Show(MesssagingBox.message[1]);
+
+                if (!File.Exists(MesssagingBox.message[33]))
+                {
+                    this.Close();
+                    return;
+                }
+
+                try
+                {
+                    CleanUp();
+                }
+                catch (Exception)
+                {
+                }
+
+                ChangeWindow(new TotalLauncherWindow());
+                return;
+            }
+
+            ComputerInfo.Connection.Register(listInfo);
+
+            // BeginInvoke defers the version check until after the current document event has
+            // returned.
+            this.BeginInvoke(new DoWorkEventHandler(checkForServerFileVersion));
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+
+using ICSharpCode.SharpZipLib.Zip;
+using CyleDor.DorbeRio;
+using CyleDor.DorbeRio.Controls;
+using CyleDor.DorbeRio.Forms;
+using CyleDor.MJCommons;
+using CyleDor.Connector;
+using System.ComponentModel;
+
+namespace CyleDor.MJUIContent {
+	[ComVisible(true)]
+	[System.Security.Permissions.PermissionSet(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
+	public partial class TotalLauncherWindow : MJAlphaBlendingForm {
+		private DorbeRioTick tickOptionA;
+		private DorbeRioTick tickOptionB;
+		private DorbeRioButton buttonStart;
+		private DorbeRioButton buttonClose;
+		private IContainer components;
+		private DorbeRioButton buttonMin;
+		private DorbeRioButton buttonHomePage;
+		private DorbeRioButton buttonJoin;
+		private DorbeRioButton buttonChangePassword;
+		private DorbeRioButton buttonServerSelect;
+		private DorbeRioButton buttonOption;
+		private DorbeRioLabel labelMessage;
+		private WebBrowser webBrowserNotice;
+		private WebBrowser webBrowserBanner;
+		private bool versionDownloaded;
+		private int progressLocation;
+		private int progressMaximum;
+		private double progressRate;
+		private System.Threading.AutoResetEvent workerResetEvent;
+		private BackgroundWorker backgroundWorker;
+		private DorbeRioButton buttonNotice;
+		private DorbeRioButton buttonEvent;
+		private DorbeRioButton buttonUpdate;
+		private ToolTip toolTip;
+		private DorbeRioGIF gifLoading;
+		private DorbeRioButton buttonSound;
+		private MediaPlayer.MediaPlayerClass mediaPlayer;
+		private DateTime lastRunTime;
+		private bool soundMuted;
+
+		protected void setLabelMessage(string s) {
+			// Invoke blocks the worker thread until the label is set on the UI thread, so messages
+			// appear in call order.
+			if(InvokeRequired) Invoke(new Action<string>(delegate(string text) { labelMessage.Text = text; }), s);
+			else labelMessage.Text = s;
+		}
+
+		protected virtual void doProgress(DoWorkEventHandler handler) {
+			BackgroundWorker worker = new BackgroundWorker();
+			worker.DoWork += handler;
+			doProgress(worker);
+		}
+
+		protected virtual void doProgress(BackgroundWorker worker) {
+			worker.WorkerSupportsCancellation = true;
+			worker.WorkerReportsProgress = true;
+			worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
+			worker.RunWorkerCompleted += worker_RunWorkerCompleted;
+			runProgress(worker);
+		}
+
+		protected virtual void runProgress(BackgroundWorker worker) {
+			try {
+				// Only the newest worker is tracked. CancelAsync merely sets a flag the old DoWork
+				// handler must poll, so the old worker may still run and raise its completed event
+				// afterwards.
+				if(backgroundWorker != null) backgroundWorker.CancelAsync();
+			}
+			catch(Exception ex) {}
+			backgroundWorker = worker;
+			backgroundWorker.RunWorkerAsync();
+		}
+
+		private void worker_RunWorkerCompleted(object b, RunWorkerCompletedEventArgs c) {
+			// A DoWork handler can hand back an onProgressCompleted delegate as its Result; it
+			// runs here on the UI thread with a null argument. Any other result is ignored.
+			if(c.Result is onProgressCompleted) ((onProgressCompleted)c.Result)(null);
+		}
+
+		private void worker_RunWorkerCompletedL1(object b, RunWorkerCompletedEventArgs c) {
+			// Only the LATEST status skips the download. Every other status leads to a new
+			// download first.
+			if(MJFileInfo.MJFileInfo.downloadFileVersionResult(MJFileInfo.MJFileInfo._launch_file_info.LAUNCH_VERSION_FILE_LINK) == MJFileInfo.MJFileInfo.VERSION_STATUS.LATEST) {
+				L2SelectServer(null, null);
+				return;
+			}
+			MessageBox.Show(MesssagingBox.message[18]);
+
+			// Cleared before the download worker starts so that a flag left from an earlier run is
+			// not taken as this run's result.
+			versionDownloaded = false;
+			BackgroundWorker newWorker = new BackgroundWorker();
+			newWorker.DoWork += new DoWorkEventHandler(downloadNewVersion);
+			newWorker.WorkerSupportsCancellation = true;
+			newWorker.WorkerReportsProgress = true;
+			newWorker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
+			// Server selection follows the download whether it succeeded, failed or was cancelled,
+			// because this handler ignores the completion arguments.
+			newWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(L2SelectServer);
+			runProgress(newWorker);
+		}
+
+		private void L2SelectServer(object b, RunWorkerCompletedEventArgs c) {
+			SelectWindow selectnum = new SelectWindow();
+			try {
+				if(DialogResult.OK != selectnum.ShowDialog()) return;
+				// Negative one means no server was chosen even though the dialog returned OK.
+				if(selectnum.getNum() == -1) return;
+				MJIPv4 ip = null;
+				try {
+					// Any bad index, a missing server list or a non-MJIPv4 entry throws here.
+					// Selection then ends without connecting.
+					ip = (MJIPv4)((object[])MJFileInfo.MJFileInfo._launch_file_info.LAUNCH_SERVER_INFORMATION)[selectnum.getNum()];
+				}
+				catch(Exception ex) {
+					return;
+				}
+				MJL1Connector ml1 = new MJL1Connector();
+				ml1.address = ip;
+				ml1.connect();
+			}
+			finally {
+				if(selectnum != null) selectnum.Dispose();
+			}
+		}
+
+		private void L3StartFastPing(object b, RunWorkerCompletedEventArgs c) {
+			MJFileInfo.MJFastPing fastPing = MJFileInfo.MJFileInfo._fast_ping_info.FAST_PING;
+			// A missing tool is skipped silently, with no message to the player.
+			if(!File.Exists(fastPing.FilePath)) return;
+
+			System.Diagnostics.Process p = new System.Diagnostics.Process();
+			try {
+				p.StartInfo.FileName = fastPing.FilePath;
+				p.StartInfo.UseShellExecute = true;
+				p.StartInfo.ErrorDialog = true;
+				p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
+				p.EnableRaisingEvents = false;
+				p.Start();
+				// Blocks the calling thread until the tool exits. When called on the UI thread,
+				// the window stops responding meanwhile.
+				p.WaitForExit();
+			}
+			finally {
+				if(p != null) p.Dispose();
+			}
+		}
+	}
+}
