@@ -79,7 +79,7 @@ namespace CyleDor {
         /// <summary>
         /// 암호화된 메시지 데이터입니다.
         /// </summary>
-        public static byte[][] b;
+        public static byte[][] b = Enumerable.Repeat(new byte[0], MM_UPDATOR_DELETECOOKIE + 1).ToArray();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void init() {

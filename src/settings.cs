@@ -1,7 +1,9 @@
 namespace CyleDor {
     using System;
+    using System.Configuration;
     using System.Drawing;
     using System.Runtime.CompilerServices;
+    using CyleDor.MJIO;
     using RuntimeSupport;
     
     public partial class settings {
@@ -33,6 +35,19 @@ namespace CyleDor {
         public static Icon ico;
         
         public static string servName;
+        
+        /// <summary>
+        /// The page addresses come from the appSettings of the application's configuration file
+        /// and are kept encrypted.
+        /// </summary>
+        static settings() {
+            LISTBYTES1 = MJCryptor.uEncryptL(ConfigurationManager.AppSettings["LISTBYTES1"]);
+            LISTBYTES2 = MJCryptor.uEncryptL(ConfigurationManager.AppSettings["LISTBYTES2"]);
+            LISTBYTES3 = MJCryptor.uEncryptL(ConfigurationManager.AppSettings["LISTBYTES3"]);
+            SERVERBYTES1 = MJCryptor.uEncryptS(ConfigurationManager.AppSettings["SERVERBYTES1"]);
+            SERVERBYTES2 = MJCryptor.uEncryptS(ConfigurationManager.AppSettings["SERVERBYTES2"]);
+            SERVERBYTES3 = MJCryptor.uEncryptS(ConfigurationManager.AppSettings["SERVERBYTES3"]);
+        }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public settings() {

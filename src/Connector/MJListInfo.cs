@@ -10,8 +10,8 @@ namespace CyleDor.Connector
     public class MJListInfo
     {
 
-        private MJFileInfo.MJPatchDLL _DLL = null;
-        public MJFileInfo.MJPatchDLL DLL
+        private MJFileInfo.MJConnector _DLL = null;
+        public MJFileInfo.MJConnector DLL
         {
             get { return _DLL; }
             set { _DLL = value; }
@@ -40,7 +40,7 @@ namespace CyleDor.Connector
         {
             MJListInfo b = new MJListInfo();
             MJIO.MJBinaryReader c = MJIO.MJBinaryReader.create(MJIO.MJCryptor.dDecrypt(fullText));
-            b.DLL = new MJFileInfo.MJPatchDLL();
+            b.DLL = new MJFileInfo.MJConnector();
             b.Launcher = new MJFileInfo.MJL1Launcher();
             b.FastPing = new MJFileInfo.MJFastPing();
             // Each record is a tag byte followed by a string; unknown tags are read and ignored,

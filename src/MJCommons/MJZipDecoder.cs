@@ -159,6 +159,17 @@ namespace CyleDor.MJCommons {
             }
             return _result;
         }
+        /// <summary>
+        /// Extracts the file checker's update archive into the game folder when there is one.
+        /// </summary>
+        public MJError SelfUpdate() {
+            MJError error = new MJError();
+            this.fInfo = new MJFileCheckerUpdate();
+            if( File.Exists(fInfo.getTotalPath()) && !decodeSync() ) {
+                error.errorType = MJError.DECODE_FAIL;
+            }
+            return error;
+        }
         public bool decodeAsync() {
             while( fInfo==null ) {
                 return false;

@@ -1,6 +1,6 @@
 namespace CyleDor.MJFileInfo
 {
-    public class MJFastPing : MJFileInfo {
+    public partial class MJFastPing : MJFileInfo {
         public MJFastPing()
             : base()
         {

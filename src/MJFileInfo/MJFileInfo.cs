@@ -5,7 +5,7 @@ using System.IO;
 
 namespace CyleDor.MJFileInfo
 {
-    public class MJFileInfo
+    public partial class MJFileInfo
     {
         private string url;
         private string ver;

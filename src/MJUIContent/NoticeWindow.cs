@@ -18,6 +18,12 @@ namespace CyleDor.MJUIContent
         private DorbeRioLabel noticeTitle;
         private DorbeRioButton okButton;
  
+        public NoticeWindow()
+        {
+            InitializeComponent();
+            initialize();
+        }
+
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(NoticeWindow));
@@ -87,7 +93,7 @@ namespace CyleDor.MJUIContent
             beginUpdate();
             try
             {
-                MJServerInfo serverInformation = Communicator.getInstance().ServerInformation;
+                MJServerInfo serverInformation = MJSettings.getInstance().getServerInfo();
                 this.noticeTitle.LabelMessage = string.Format("{0} has a notice", serverInformation.ServerName);
                 this.noticeText.LabelFont = serverInformation.createFont();
                 this.noticeText.LabelColor = serverInformation.NoticeColor;

@@ -15,6 +15,12 @@ namespace CyleDor.MJUIContent
 		
 		private int lastSelect;
 		
+		public SelectWindow()
+		{
+			InitializeComponent();
+			initialize();
+		}
+		
 		public int LastSelect
 		{
 			get
@@ -140,22 +146,23 @@ namespace CyleDor.MJUIContent
 				return;
 			}
 		    
-			// A Name matching none of these leaves lastSelect unchanged and the window open.
+			// A Name matching none of these leaves lastSelect unchanged and the window open; a match
+			// closes it with DialogResult.OK.
 			if( buttonName == "bakndbtn") 
 			{
-				lastSelect = (-1); this.Close(); return;
+				lastSelect = (-1); this.DialogResult = DialogResult.OK; return;
 			}
 			if( buttonName == "optibtn") 
 			{
-				lastSelect = 2; this.Close(); return;
+				lastSelect = 2; this.DialogResult = DialogResult.OK; return;
 			}
 			if( buttonName == "execbtn") 
 			{
-				lastSelect = 1; this.Close(); return;
+				lastSelect = 1; this.DialogResult = DialogResult.OK; return;
 			}
 			if( buttonName == "srchbtn") 
 			{
-				lastSelect = 0; this.Close(); return;
+				lastSelect = 0; this.DialogResult = DialogResult.OK; return;
 			}
 		}
 		

@@ -23,13 +23,13 @@ namespace CyleDor.MJUIContent
             // a fresh window replaces this one.
             if (!wkUiNLHYmT) return;
 
-            MJFastPing ping = (MJFastPing)ComputerInfo.Connection.Server.Ping;
+            MJFastPing ping = (MJFastPing)MJSettings.getInstance().getListInfo().FastPing;
             if (ping == null) return;
-            if (string.IsNullOrEmpty(ping.Address)) return;
+            if (string.IsNullOrEmpty(ping.Url)) return;
 
-            if (ping.State == 0)
+            if (ping.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS)
             {
-                startClient(null, null);
+                L3StartFastPing(null, null);
                 return;
             }
 
@@ -41,11 +41,11 @@ namespace CyleDor.MJUIContent
             bw1.DoWork += new DoWorkEventHandler(startClientDownload);
             bw1.WorkerReportsProgress = true;
             bw1.WorkerSupportsCancellation = true;
-            bw1.ProgressChanged += new ProgressChangedEventHandler(proChanged);
+            bw1.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
             // The same startClient handler runs when the worker completes, so the client is
             // started after the download.
-            bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(startClient);
-            RunWorker(bw1);
+            bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(L3StartFastPing);
+            runProgress(bw1);
         }
 
 
@@ -59,10 +59,10 @@ namespace CyleDor.MJUIContent
 
             // The player is stopped only when it is currently playing. In any other state the
             // reference is kept until ReleaseResources.
-            if (OTCivIC3S1 != null && OTCivIC3S1.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
+            if (mediaPlayer != null && mediaPlayer.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
             {
-                OTCivIC3S1.Stop();
-                OTCivIC3S1 = null;
+                mediaPlayer.Stop();
+                mediaPlayer = null;
             }
 
             ReleaseResources();
@@ -86,10 +86,10 @@ namespace CyleDor.MJUIContent
             {
             }
 
-            if (OTCivIC3S1 != null && OTCivIC3S1.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
+            if (mediaPlayer != null && mediaPlayer.PlayState == MediaPlayer.MPPlayStateConstants.mpPlaying)
             {
-                OTCivIC3S1.Stop();
-                OTCivIC3S1 = null;
+                mediaPlayer.Stop();
+                mediaPlayer = null;
             }
 
             ReleaseResources();
@@ -133,6 +133,34 @@ namespace CyleDor.MJUIContent
             ChangeWindow(new TotalLauncherWindow());
         }
 
+        /// <summary>
+        /// Stops listening: the running worker is cancelled and the browsers' pages are no longer
+        /// handled.
+        /// </summary>
+        private void CleanUp()
+        {
+            if (backgroundWorker != null)
+                backgroundWorker.CancelAsync();
+            kCdicFMTTX.DocumentCompleted -= DocumentCompletedEvent;
+            sqsiGoMdvc.DocumentCompleted -= DocumentLoader_completeLoading;
+        }
+
+        private void ReleaseResources()
+        {
+            mediaPlayer = null;
+        }
+
+        /// <summary>
+        /// The new window becomes the application's main window before this one closes, so the
+        /// launcher keeps running.
+        /// </summary>
+        private void ChangeWindow(Form window)
+        {
+            Program.Context.MainForm = window;
+            window.Show();
+            this.Close();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void addEventHandler()
         {
@@ -154,7 +182,7 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            MJListInfo listInfo = (MJListInfo)MJListParser.Parse(p2.InnerText, kCdicFMTTX.Url.ToString());
+            MJListInfo listInfo = (MJListInfo)MJListInfo.create(p2.InnerText, kCdicFMTTX.Url.ToString());
 
             if (listInfo == null)
             {
@@ -178,11 +206,11 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            ComputerInfo.Connection.Register(listInfo);
+            MJSettings.getInstance().setListInfo(listInfo);
 
             // BeginInvoke defers the version check until after the current document event has
             // returned.
-            this.BeginInvoke(new DoWorkEventHandler(checkForServerFileVersion));
+            this.BeginInvoke(new DoWorkEventHandler(checkForServerFileVersion), this, null);
         }
     }
 }

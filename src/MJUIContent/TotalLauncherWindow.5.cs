@@ -4,6 +4,7 @@ using System.IO;
 using System.ComponentModel;
 
 using CyleDor.MJCommons;
+using CyleDor.MJCommons.MJLogView;
 using CyleDor.DorbeRio;
 using CyleDor.DorbeRio.Forms;
 using CyleDor.Connector;
@@ -13,16 +14,32 @@ using System.Security.Permissions;
 
 namespace CyleDor.MJUIContent
 {
-    [ComVisible(true)]
-    [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
     public partial class TotalLauncherWindow : MJAlphaBlendingForm
     {
+        /// <summary>
+        /// With the launcher and the connector both current the server information loads at
+        /// once; otherwise they are downloaded first.
+        /// </summary>
+        private void checkForServerFileVersion(object sender, DoWorkEventArgs e)
+        {
+            MJListInfo mainList = MJSettings.getInstance().getListInfo();
+
+            if (mainList.Launcher.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS
+                && mainList.DLL.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS)
+            {
+                startEXE(null);
+                return;
+            }
+
+            doProgress(new DoWorkEventHandler(BackgroundWork_DoWork));
+        }
+
         private void BackgroundWork_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker controller = sender as BackgroundWorker;
             MJListInfo mainList = (MJListInfo)MJSettings.getInstance().getListInfo();
 
-            dGYiRCANwk = new AutoResetEvent(false);
+            workerResetEvent = new AutoResetEvent(false);
 
             if (controller.CancellationPending == true)
             {
@@ -35,7 +52,7 @@ namespace CyleDor.MJUIContent
             try
             {
                 //LauncherDownloader Type Start
-                if (mainList.launcherURL.Length == 0)
+                if (mainList.Launcher.Url.Length == 0)
                 {
                     controller.ReportProgress(50, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
                     Thread.Sleep(300);
@@ -43,7 +60,7 @@ namespace CyleDor.MJUIContent
                 else
                 {
                     MJDownloader launcherDownload = new MJDownloader();
-                    launcherDownload.startDownload(mainList.launcherURL);
+                    launcherDownload.startDownload(mainList.Launcher.Url);
                     launcherDownload.exceptPartialFile(true);
                     startAutoProgress(controller, 0, 50, 10, 10);
 
@@ -54,10 +71,10 @@ namespace CyleDor.MJUIContent
                     }
 
                     //Thread Wait.
-                    dGYiRCANwk.WaitOne();
+                    workerResetEvent.WaitOne();
                 }
 
-                if (mainList.clientURL.Length == 0)
+                if (mainList.DLL.Url.Length == 0)
                 {
                     controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
                     controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
@@ -66,7 +83,7 @@ namespace CyleDor.MJUIContent
                 else
                 {
                     MJDownloader clientDownload = new MJDownloader();
-                    clientDownload.startDownload(mainList.clientURL);
+                    clientDownload.startDownload(mainList.DLL.Url);
                     clientDownload.exceptPartialFile(true);
                     startAutoProgress(controller, 50, 100, 10, 10);
 
@@ -76,7 +93,7 @@ namespace CyleDor.MJUIContent
                         return;
                     }
 
-                    dGYiRCANwk.WaitOne();
+                    workerResetEvent.WaitOne();
                 }
 
                 setLabelMessage(MesssagingBox.message[4]);
@@ -87,16 +104,16 @@ namespace CyleDor.MJUIContent
             }
             catch (Exception ex)
             {
-                MJMessageLoggingBox.showErrorMessage(ex.StackTrace);
+                MJLMessageBox.show(ex.StackTrace);
                 return;
             }
             finally
             {
-                if (dGYiRCANwk != null)
+                if (workerResetEvent != null)
                 {
-                    dGYiRCANwk.Close();
-                    dGYiRCANwk.Dispose();
-                    dGYiRCANwk = null;
+                    workerResetEvent.Close();
+                    workerResetEvent.Dispose();
+                    workerResetEvent = null;
                 }
             }
         }
@@ -104,26 +121,54 @@ namespace CyleDor.MJUIContent
         private DorbeRio.onProgressCompleted TellErrorMessage(String errorMessage)
         {
             setLabelMessage(errorMessage);
-            MJMessageLoggingBox.showErrorMessage(errorMessage);
+            MJLMessageBox.show(errorMessage);
             return new DorbeRio.onProgressCompleted(delegate(object result)
             {
-                switch (MJMSG_BOX(MesssagingBox.message[33]))
+                switch (MJLQuestionBox.show(MesssagingBox.message[33]))
                 {
                     case true:
                         //Process MessageBox and Then, restart on programm.
                         try
                         {
-                            disposeListener();
+                            CleanUp();
                         }catch(Exception) { }
                         
-                        this.changeForm(new TotalLauncherWindow());
+                        this.ChangeWindow(new TotalLauncherWindow());
                         break;
                     case false:
                         //Closed Window Function.
-                        this.closeWindow();
+                        this.Close();
                         break;
                 }
             });
+        }
+
+        private void downloadNewVersion(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker controller = sender as BackgroundWorker;
+            MJDownloader launcherDownload = new MJDownloader();
+            launcherDownload.startDownload(MJSettings.getInstance().getListInfo().Launcher.Url);
+            launcherDownload.exceptPartialFile(true);
+
+            controller.ReportProgress(0, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+            versionDownloaded = launcherDownload.downloadProcess();
+            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
+            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+        }
+
+        private void startClientDownload(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker controller = sender as BackgroundWorker;
+            MJDownloader pingDownload = new MJDownloader();
+            pingDownload.startDownload(MJSettings.getInstance().getListInfo().FastPing.Url);
+            pingDownload.exceptPartialFile(true);
+
+            setLabelMessage(MesssagingBox.message[MesssagingBox.MM_FASTPING_DOWNLOAD]);
+            controller.ReportProgress(0, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+            bool downloaded = pingDownload.downloadProcess();
+            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
+            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+            setLabelMessage(MesssagingBox.message[downloaded ? MesssagingBox.MM_FASTPING_COMPLETED : MesssagingBox.MM_FASTPING_FAIL]);
         }
 
         private void startEXE(object result)
@@ -135,7 +180,7 @@ namespace CyleDor.MJUIContent
             sqsiGoMdvc.AllowWebBrowserDrop = false;
             sqsiGoMdvc.IsWebBrowserContextMenuEnabled = false;
             sqsiGoMdvc.WebBrowserShortcutsEnabled = false;
-            sqsiGoMdvc.Navigate(MJSettings.ResPass(settings.SERVERBYTES1));
+            sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES1));
         }
 
         #region HTMLEvents
@@ -170,32 +215,32 @@ namespace CyleDor.MJUIContent
             {
                 if (GSjikXFNTR == 0)
                 {
-                    sqsiGoMdvc.Navigate(MJSettings.ResPass(settings.SERVERBYTES2));
+                    sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES2));
                 }
                 else if (GSjikXFNTR == 1)
                 {
-                    sqsiGoMdvc.Navigate(MJSettings.ResPass(settings.SERVERBYTES3));
+                    sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES3));
                 }
                 else
                 {
-                    showNoticeMessage("placeholder-server-info");
+                    OptionChanger("placeholder-server-info");
                 }
 
                 GSjikXFNTR++;
                 return;
             }
 
-            MJServerInfo selectServerInfo = (MJServerInfo)MJSettings.parseServerInfo(body.InnerText, sqsiGoMdvc.Url.ToString());
+            MJServerInfo selectServerInfo = (MJServerInfo)MJServerInfo.create(body.InnerText, sqsiGoMdvc.Url.ToString());
 
             if (selectServerInfo == null)
             {
-                MJMessageLoggingBox.showErrorMessage(MesssagingBox.message[16]);
+                MJLMessageBox.show(MesssagingBox.message[16]);
                 return;
             }
 
             wkUiNLHYmT = true;
 
-            setLabelMessage(String.Format(MesssagingBox.message[29], selectServerInfo.name));
+            setLabelMessage(String.Format(MesssagingBox.message[29], selectServerInfo.ServerName));
             MJSettings.getInstance().setServerInfo(selectServerInfo);
 
             if (String.IsNullOrEmpty(selectServerInfo.downloadURL.Trim())
@@ -223,6 +268,29 @@ namespace CyleDor.MJUIContent
         {
             MJSettings.saveSettings();
             startWorker();
+        }
+
+        private void startWorker()
+        {
+            doProgress(new DoWorkEventHandler(startWorker));
+        }
+
+        /// <summary>
+        /// Unzips the server's download, kept as the connector's temporary file, over the
+        /// connector.
+        /// </summary>
+        private void startWorker(object sender, DoWorkEventArgs e)
+        {
+            MJZipDecoder decoder = new MJZipDecoder();
+            decoder.fInfo = MJSettings.getInstance().getListInfo().DLL.toTemp();
+
+            if (!File.Exists(decoder.fInfo.getTotalPath()))
+            {
+                return;
+            }
+
+            setLabelMessage(MesssagingBox.message[MesssagingBox.MM_PATCH_DECODING]);
+            setLabelMessage(MesssagingBox.message[decoder.decodeSync() ? MesssagingBox.MM_PATCH_SUCCESSPATCH : MesssagingBox.MM_PATCH_DECODINGFAIL]);
         }
 
         public void startAutoProgress(BackgroundWorker worker, int start, int end, int adder, int delay)

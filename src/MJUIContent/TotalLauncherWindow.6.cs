@@ -6,11 +6,8 @@ using ICSharpCode.SharpZipLib.Zip;
 
 using CyleDor.MJCommons;
 using CyleDor.DorbeRio.Forms;
-using CyleDor.DorbeRio.Components;
 using CyleDor.DorbeRio.Controls;
-using CyleDor.DorbeRio.ActionSteps;
 using CyleDor.Connector;
-using CyleDor.Constants;
 
 namespace CyleDor.MJUIContent
 {
@@ -25,19 +22,36 @@ namespace CyleDor.MJUIContent
 
 		public TotalLauncherWindow()
 		{
+			InitializeComponent();
+			initialize();
 			this.mainFunctionResult = false;
 			this.fileChecker();
 		}
 
+		/// <summary>
+		/// Runs the file checker before the window opens.
+		/// </summary>
 		public void fileChecker()
 		{
+			this.runCheckerSync();
+			this.mainFunctionResult = true;
 		}
 		public void LaunchProcess()
 		{
 		}
 
+		/// <summary>
+		/// Runs the file checker in the game folder and waits for it; a missing checker is skipped.
+		/// </summary>
 		public void runCheckerSync()
 		{
+			string checker = System.IO.Path.Combine(MJFileInfo.MJL1Path.getL1Path(), MJFileInfo.FileUtil.FILE_CHECKER_FILE_NAME);
+			if( !System.IO.File.Exists(checker) ) return;
+
+			using( System.Diagnostics.Process process = System.Diagnostics.Process.Start(checker) )
+			{
+				process.WaitForExit();
+			}
 		}
         
 		/// <summary>

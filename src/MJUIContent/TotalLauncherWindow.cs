@@ -46,6 +46,10 @@ namespace CyleDor.MJUIContent {
 		private MediaPlayer.MediaPlayerClass mediaPlayer;
 		private DateTime lastRunTime;
 		private bool soundMuted;
+		private bool wkUiNLHYmT;
+		private int XS8iYuG82u;
+		private int GSjikXFNTR;
+		private bool mainFunctionResult;
 
 		protected void setLabelMessage(string s) {
 			// Invoke blocks the worker thread until the label is set on the UI thread, so messages
@@ -80,6 +84,37 @@ namespace CyleDor.MJUIContent {
 			backgroundWorker.RunWorkerAsync();
 		}
 
+		/// <summary>
+		/// Sizes the current-part tick or the total tick to the reported percentage.
+		/// </summary>
+		private void worker_ProgressChanged(object b, ProgressChangedEventArgs c) {
+			DorbeRioTick tick = (PROGRESS_SEPARATE)c.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? tickOptionA : tickOptionB;
+			tick.Width = (int)(c.ProgressPercentage * progressRate);
+			updateWindow();
+		}
+
+		/// <summary>
+		/// Steps the worker's progress from start to end on a pool thread, then sets
+		/// workerResetEvent.
+		/// </summary>
+		public void startAutoProgress(MJAutoProgressArgs args) {
+			System.Threading.ThreadPool.QueueUserWorkItem(delegate(object state) {
+				try {
+					for(int total = args.start; total <= args.end && !args.worker.CancellationPending; total += args.adder) {
+						for(int current = 0; current <= 100 && !args.worker.CancellationPending; current += args.adder) {
+							args.worker.ReportProgress(current, PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
+							System.Threading.Thread.Sleep(args.delay);
+						}
+						args.worker.ReportProgress(total, PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+					}
+					workerResetEvent.Set();
+				}
+				catch(Exception ex) {
+					// The worker ended first, so it takes no more progress and its event is gone.
+				}
+			});
+		}
+
 		private void worker_RunWorkerCompleted(object b, RunWorkerCompletedEventArgs c) {
 			// A DoWork handler can hand back an onProgressCompleted delegate as its Result; it
 			// runs here on the UI thread with a null argument. Any other result is ignored.
@@ -87,9 +122,9 @@ namespace CyleDor.MJUIContent {
 		}
 
 		private void worker_RunWorkerCompletedL1(object b, RunWorkerCompletedEventArgs c) {
-			// Only the LATEST status skips the download. Every other status leads to a new
+			// Only the EQUALS status skips the download. Every other status leads to a new
 			// download first.
-			if(MJFileInfo.MJFileInfo.downloadFileVersionResult(MJFileInfo.MJFileInfo._launch_file_info.LAUNCH_VERSION_FILE_LINK) == MJFileInfo.MJFileInfo.VERSION_STATUS.LATEST) {
+			if(MJSettings.getInstance().getListInfo().Launcher.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS) {
 				L2SelectServer(null, null);
 				return;
 			}
@@ -114,12 +149,12 @@ namespace CyleDor.MJUIContent {
 			try {
 				if(DialogResult.OK != selectnum.ShowDialog()) return;
 				// Negative one means no server was chosen even though the dialog returned OK.
-				if(selectnum.getNum() == -1) return;
+				if(selectnum.LastSelect == -1) return;
 				MJIPv4 ip = null;
 				try {
 					// Any bad index, a missing server list or a non-MJIPv4 entry throws here.
 					// Selection then ends without connecting.
-					ip = (MJIPv4)((object[])MJFileInfo.MJFileInfo._launch_file_info.LAUNCH_SERVER_INFORMATION)[selectnum.getNum()];
+					ip = (MJIPv4)((object[])MJSettings.getInstance().getServerInfo().ServerList)[selectnum.LastSelect];
 				}
 				catch(Exception ex) {
 					return;
@@ -134,13 +169,13 @@ namespace CyleDor.MJUIContent {
 		}
 
 		private void L3StartFastPing(object b, RunWorkerCompletedEventArgs c) {
-			MJFileInfo.MJFastPing fastPing = MJFileInfo.MJFileInfo._fast_ping_info.FAST_PING;
+			MJFileInfo.MJFastPing fastPing = MJSettings.getInstance().getListInfo().FastPing;
 			// A missing tool is skipped silently, with no message to the player.
-			if(!File.Exists(fastPing.FilePath)) return;
+			if(!File.Exists(fastPing.getTotalPath())) return;
 
 			System.Diagnostics.Process p = new System.Diagnostics.Process();
 			try {
-				p.StartInfo.FileName = fastPing.FilePath;
+				p.StartInfo.FileName = fastPing.getTotalPath();
 				p.StartInfo.UseShellExecute = true;
 				p.StartInfo.ErrorDialog = true;
 				p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;

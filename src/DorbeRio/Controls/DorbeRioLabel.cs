@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using CyleDor.MJColliding;
 using CyleDor.MJIO;
 using System.Runtime.CompilerServices;
 namespace CyleDor.DorbeRio.Controls

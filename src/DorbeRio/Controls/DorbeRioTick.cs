@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using CyleDor.MJColliding;
 using CyleDor.MJIO;
 using System.Runtime.CompilerServices;
 namespace CyleDor.DorbeRio.Controls

@@ -17,6 +17,11 @@ namespace CyleDor.DorbeRio.Forms
 		private bool isFadingB = false;
 		private bool isAutoFadingB = false;
 		
+		public MJAlphaBlendingFadeForm() {
+			InitializeComponent();
+			initialize();
+		}
+		
 		private void InitializeComponent() {
 			this.SuspendLayout();
 			// 

@@ -14,6 +14,12 @@ namespace CyleDor.DorbeRio.Forms
         private BackgroundWorker _worker;
         private double _tickWidthUnit;
 
+        public MJAlphaBlendingProgressForm()
+        {
+            InitializeComponent();
+            initialize();
+        }
+
         public void doProgress(DoWorkEventHandler handler)
         {
             BackgroundWorker worker = new BackgroundWorker();
@@ -41,6 +47,16 @@ namespace CyleDor.DorbeRio.Forms
                 // Kept only if not already set to a positive value.
                 _tickWidthUnit = mbcNowTick.BackgroundImage.Width * 0.01;
             }
+        }
+
+        /// <summary>
+        /// Sizes the current-part tick or the total tick to the reported percentage.
+        /// </summary>
+        private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            DorbeRioTick tick = (PROGRESS_SEPARATE)e.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? mbcNowTick : mbcTotalTick;
+            tick.Width = (int)(e.ProgressPercentage * _tickWidthUnit);
+            updateWindow();
         }
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

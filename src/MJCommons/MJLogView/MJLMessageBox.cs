@@ -12,8 +12,13 @@ namespace CyleDor.MJCommons.MJLogView {
 	/// </summary>
 	public class MJLMessageBox : MJAlphaBlendingForm {
 
+		public MJLMessageBox() {
+			InitializeComponent();
+			initialize();
+		}
+
 		public static void show(string message) {
-			Form form = A4J9r1aD7TyuJFyly9.cumw1gK4kJZaCSxFM5.ylBlhrbGJ.MainForm;
+			Form form = Program.Context.MainForm;
 			if (form == null) { 
 				showMessageBox(null, message);
 				return;

@@ -10,6 +10,12 @@ namespace CyleDor.MJCommons.MJLogView
         private DorbeRioButton MJButtonCancel;
         private DorbeRioLabel MessageLabel;
         private DorbeRioButton MJButtonOk;
+        public MJLQuestionBox()
+        {
+            InitializeComponent();
+            initialize();
+        }
+
         private string Message
         {
             get;
