@@ -119,7 +119,7 @@ namespace CyleDor {
 
             // Without the required file no window is created, and the process exits once the
             // notice is closed.
-            if (File.Exists(string.Concat(Environment.CurrentDirectory, ""))) {
+            if (File.Exists(new MJFileInfo.MJLinbin().getTotalPath())) {
                 Form window = new TotalLauncherWindow();
                 Context.MainForm = window;
                 Application.Run(Context);

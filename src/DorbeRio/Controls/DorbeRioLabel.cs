@@ -39,8 +39,12 @@ namespace CyleDor.DorbeRio.Controls
 			{
 				graphics.DrawImage(this._baseImage, 0, 0, this.Width, this.Height);
 			}
-			// Text is laid out in the full control rectangle using the shared StringFormat.
-			graphics.DrawString(this.labelMessage, this.labelFont, this.labelBrush, new RectangleF(0f, 0f, this.Width, this.Height), this.format);
+			// Text is laid out in the full control rectangle using the shared StringFormat. An empty
+			// message draws nothing, so the font may still be unset.
+			if (!string.IsNullOrEmpty(this.labelMessage))
+			{
+				graphics.DrawString(this.labelMessage, this.labelFont, this.labelBrush, new RectangleF(0f, 0f, this.Width, this.Height), this.format);
+			}
 			graphics.Dispose();
 			// The old bitmap is swapped out before disposal, so getCurrentImage never returns a
 			// disposed image.
