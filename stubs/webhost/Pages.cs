@@ -139,10 +139,16 @@ public static class Pages
     {
         Write(args[0], args[1], args[2]);
         if (args.Length > 3)
-        {
-            Directory.CreateDirectory(args[3]);
-            File.Copy(args[2], Path.Combine(args[3], new MJLinbin().getFileName()), true);
-            File.Copy(args[2], Path.Combine(args[3], FileUtil.FILE_CHECKER_FILE_NAME), true);
-        }
+            Game(args[3], args[2]);
+    }
+
+    /// <summary>
+    /// Puts the game client and the file checker into the game folder.
+    /// </summary>
+    public static void Game(string folder, string gameProgram)
+    {
+        Directory.CreateDirectory(folder);
+        File.Copy(gameProgram, Path.Combine(folder, new MJLinbin().getFileName()), true);
+        File.Copy(gameProgram, Path.Combine(folder, FileUtil.FILE_CHECKER_FILE_NAME), true);
     }
 }
