@@ -244,10 +244,24 @@ public sealed class Game : IDisposable
         }
     }
 
+    /// <summary>
+    /// Closes what a test left open, dialogs first, as a main window's loop cannot end inside a
+    /// dialog's.
+    /// </summary>
     public void Dispose()
     {
         StopServing();
-        foreach (Form form in Gui.Forms())
-            Gui.Close(form);
+        try
+        {
+            foreach (bool modal in new[] { true, false })
+            {
+                foreach (Form form in Gui.Forms().Where(f => f.Modal == modal))
+                    Gui.Close(form);
+                Gui.Until(() => !Gui.Forms().Any(f => f.Modal == modal), 10);
+            }
+        }
+        catch (TimeoutException)
+        {
+        }
     }
 }

@@ -54,8 +54,8 @@ namespace CyleDor.MJUIContent {
 		protected void setLabelMessage(string s) {
 			// Invoke blocks the worker thread until the label is set on the UI thread, so messages
 			// appear in call order.
-			if(InvokeRequired) Invoke(new Action<string>(delegate(string text) { labelMessage.Text = text; }), s);
-			else labelMessage.Text = s;
+			if(InvokeRequired) Invoke(new Action<string>(delegate(string text) { labelMessage.LabelMessage = text; }), s);
+			else labelMessage.LabelMessage = s;
 		}
 
 		protected virtual void doProgress(DoWorkEventHandler handler) {
