@@ -12,8 +12,13 @@ using CyleDor.MJCommons.MJLogView;
 using CyleDor.MJUIContent;
 using Xunit;
 
-public class DialogTests
+public class DialogTests : IDisposable
 {
+    public void Dispose()
+    {
+        Gui.CloseAll();
+    }
+
     [Fact]
     public void MessageBoxShowsItsTextAndClosesOnALeftClickOnly()
     {

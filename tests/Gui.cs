@@ -49,9 +49,35 @@ public static class Gui
         return Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.IsDisposed).ToArray();
     }
 
+    /// <summary>
+    /// The open form of that type, once its thread is back in its message loop, so its Load has
+    /// run.
+    /// </summary>
     public static T Open<T>() where T : Form
     {
-        return WaitFor(() => Forms().OfType<T>().FirstOrDefault());
+        T form = WaitFor(() => Forms().OfType<T>().FirstOrDefault());
+        form.Invoke(new Action(() => { }));
+        return form;
+    }
+
+    /// <summary>
+    /// Closes what a test left open, dialogs first, as a main window's loop cannot end inside a
+    /// dialog's.
+    /// </summary>
+    public static void CloseAll()
+    {
+        try
+        {
+            foreach (bool modal in new[] { true, false })
+            {
+                foreach (Form form in Forms().Where(f => f.Modal == modal))
+                    Close(form);
+                Until(() => !Forms().Any(f => f.Modal == modal), 10);
+            }
+        }
+        catch (TimeoutException)
+        {
+        }
     }
 
     /// <summary>
@@ -244,24 +270,9 @@ public sealed class Game : IDisposable
         }
     }
 
-    /// <summary>
-    /// Closes what a test left open, dialogs first, as a main window's loop cannot end inside a
-    /// dialog's.
-    /// </summary>
     public void Dispose()
     {
         StopServing();
-        try
-        {
-            foreach (bool modal in new[] { true, false })
-            {
-                foreach (Form form in Gui.Forms().Where(f => f.Modal == modal))
-                    Gui.Close(form);
-                Gui.Until(() => !Gui.Forms().Any(f => f.Modal == modal), 10);
-            }
-        }
-        catch (TimeoutException)
-        {
-        }
+        Gui.CloseAll();
     }
 }
