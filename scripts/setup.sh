@@ -19,7 +19,7 @@ done
 
 # The Win32 stand-in, and a Mono config that maps user32, gdi32 and kernel32 to it; the rest of
 # the system config stays, as System.Drawing needs it.
-gcc -shared -fPIC -o "$ROOT/bin/libwin32stub.so" "$ROOT/stubs/win32/win32.c"
+gcc -shared -fPIC -o "$ROOT/bin/libwin32stub.so" "$ROOT/stubs/win32/win32.c" -l:libgdiplus.so.0
 sed -e '/gdi32/d' -e '/<\/configuration>/d' /etc/mono/config > "$ROOT/bin/mono.config"
 for dll in user32.dll gdi32.dll kernel32.dll; do
     echo "	<dllmap dll=\"$dll\" target=\"$ROOT/bin/libwin32stub.so\" />" >> "$ROOT/bin/mono.config"

@@ -12,8 +12,8 @@ namespace CyleDor.MJUIContent
     public partial class TotalLauncherWindow : MJAlphaBlendingForm
     {
         /// <summary>
-        /// Handles a left click on the start control. A ping state of 0 starts the client directly;
-        /// any other state runs the download in the background first.
+        /// Handles a left click on the start control. A current FastPing tool starts directly;
+        /// otherwise it is downloaded in the background first.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitEvent(object sender, MouseEventArgs e)
@@ -42,7 +42,7 @@ namespace CyleDor.MJUIContent
             bw1.WorkerReportsProgress = true;
             bw1.WorkerSupportsCancellation = true;
             bw1.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
-            // The same startClient handler runs when the worker completes, so the client is
+            // The same L3StartFastPing handler runs when the worker completes, so the tool is
             // started after the download.
             bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(L3StartFastPing);
             runProgress(bw1);
