@@ -188,6 +188,20 @@ public class WindowTests
     }
 
     [Fact]
+    public void StartRunsACurrentFastPingWithoutDownloadingIt()
+    {
+        using (Game game = new Game().WithCurrentFiles(new MJL1Launcher(), new MJConnector(), new MJFastPing()))
+        {
+            TotalLauncherWindow window = Launch();
+            Press(window, "buttonStart");
+            Gui.Until(() => game.StandInLog.Contains(new MJFastPing().getFileName() + " "));
+
+            Assert.DoesNotContain("GET /" + new MJFastPing().getFileName(), game.HostLog);
+            Assert.True(Gui.Field<bool>(window, "wkUiNLHYmT"));
+        }
+    }
+
+    [Fact]
     public void OptionUpdatesTheFileCheckerWhenThereIsAnUpdateThenRunsIt()
     {
         using (Game game = new Game().WithCurrentFiles(new MJL1Launcher(), new MJConnector()))
