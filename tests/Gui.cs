@@ -50,12 +50,16 @@ public static class Gui
     }
 
     /// <summary>
-    /// The open form of that type, once its thread is back in its message loop, so its Load has
+    /// The open form of that type, once its thread is back in a message loop, so its Load has
     /// run.
     /// </summary>
     public static T Open<T>() where T : Form
     {
-        T form = WaitFor(() => Forms().OfType<T>().FirstOrDefault());
+        return Loaded(WaitFor(() => Forms().OfType<T>().FirstOrDefault()));
+    }
+
+    private static T Loaded<T>(T form) where T : Form
+    {
         form.Invoke(new Action(() => { }));
         return form;
     }
@@ -85,7 +89,7 @@ public static class Gui
     /// </summary>
     public static Form OpenMessageBox()
     {
-        return WaitFor(() => Forms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
+        return Loaded(WaitFor(() => Forms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")));
     }
 
     /// <summary>
