@@ -145,30 +145,31 @@ namespace CyleDor.MJUIContent
 
         private void downloadNewVersion(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker controller = sender as BackgroundWorker;
-            MJDownloader launcherDownload = new MJDownloader();
-            launcherDownload.startDownload(MJSettings.getInstance().getListInfo().Launcher.Url);
-            launcherDownload.exceptPartialFile(true);
-
-            controller.ReportProgress(0, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
-            versionDownloaded = launcherDownload.downloadProcess();
-            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
-            controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
+            versionDownloaded = downloadListFile(sender as BackgroundWorker, MJSettings.getInstance().getListInfo().Launcher);
         }
 
         private void startClientDownload(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker controller = sender as BackgroundWorker;
-            MJDownloader pingDownload = new MJDownloader();
-            pingDownload.startDownload(MJSettings.getInstance().getListInfo().FastPing.Url);
-            pingDownload.exceptPartialFile(true);
-
             setLabelMessage(MesssagingBox.message[MesssagingBox.MM_FASTPING_DOWNLOAD]);
+            bool downloaded = downloadListFile(sender as BackgroundWorker, MJSettings.getInstance().getListInfo().FastPing);
+            setLabelMessage(MesssagingBox.message[downloaded ? MesssagingBox.MM_FASTPING_COMPLETED : MesssagingBox.MM_FASTPING_FAIL]);
+        }
+
+        /// <summary>
+        /// Downloads one of the list's files into the current folder, with the ticks moving from
+        /// empty to full.
+        /// </summary>
+        private bool downloadListFile(BackgroundWorker controller, MJFileInfo.MJFileInfo file)
+        {
+            MJDownloader downloader = new MJDownloader();
+            downloader.startDownload(file.Url);
+            downloader.exceptPartialFile(true);
+
             controller.ReportProgress(0, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
-            bool downloaded = pingDownload.downloadProcess();
+            bool downloaded = downloader.downloadProcess();
             controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.CURRENT_PERCENTAGE);
             controller.ReportProgress(100, DorbeRio.PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
-            setLabelMessage(MesssagingBox.message[downloaded ? MesssagingBox.MM_FASTPING_COMPLETED : MesssagingBox.MM_FASTPING_FAIL]);
+            return downloaded;
         }
 
         private void startEXE(object result)
