@@ -30,6 +30,10 @@ public class StartTests
             Assert.Equal(PixelFormat.Format32bppArgb, window.BackgroundImage.PixelFormat);
             Assert.Contains("FileChecker.exe ", game.StandInLog);
 
+            // Closed once the start has run its course, so that no download outlives the test.
+            NoticeWindow notice = Gui.Open<NoticeWindow>();
+            Gui.Close(notice);
+            Gui.Until(() => notice.IsDisposed);
             Gui.Close(window);
             Assert.True(main.WaitOne(20000));
         }

@@ -126,16 +126,19 @@ public class WindowTests
                 MJLMessageBox error = Gui.Open<MJLMessageBox>();
                 Gui.Click(Gui.Field<DorbeRioButton>(error, "confirmButton"));
                 MJLQuestionBox question = Gui.Open<MJLQuestionBox>();
+                game.Serve();
                 Gui.Click(Gui.Field<DorbeRioButton>(question, reopen ? "MJButtonOk" : "MJButtonCancel"));
 
                 Gui.Until(() => window.IsDisposed);
                 Assert.NotEqual(reopen, closed.WaitOne(1000));
                 if (reopen)
                 {
-                    Assert.False(Program.Context.MainForm.IsDisposed);
-                    Gui.Close(Program.Context.MainForm);
+                    window = (TotalLauncherWindow)Program.Context.MainForm;
+                    Assert.False(window.IsDisposed);
+                    CloseNotice();
+                    Gui.Until(() => Gui.Field<bool>(window, "wkUiNLHYmT"));
+                    Gui.Close(window);
                     Assert.True(closed.WaitOne(20000));
-                    game.Serve();
                 }
             }
         }
@@ -261,7 +264,8 @@ public class WindowTests
         using (Game game = new Game(false))
         {
             TotalLauncherWindow window = Start();
-            Thread.Sleep(1000);
+            // The list page went unanswered and the bundled second page was loaded in its place.
+            Gui.Until(() => Gui.Field<int>(window, "XS8iYuG82u") > 0);
             Press(window, "buttonNotice");
             Press(window, "buttonClose");
             Thread.Sleep(1000);
