@@ -50,8 +50,8 @@ public static class Gui
     }
 
     /// <summary>
-    /// The open form of that type, once its thread is back in a message loop, so its Load has
-    /// run.
+    /// The open form of that type, once its Load has run (Mono's Form.is_loaded; a form is
+    /// visible during its Load) and its thread is back in a message loop.
     /// </summary>
     public static T Open<T>() where T : Form
     {
@@ -60,6 +60,8 @@ public static class Gui
 
     private static T Loaded<T>(T form) where T : Form
     {
+        FieldInfo loaded = typeof(Form).GetField("is_loaded", BindingFlags.NonPublic | BindingFlags.Instance);
+        Until(() => (bool)loaded.GetValue(form));
         form.Invoke(new Action(() => { }));
         return form;
     }
