@@ -136,6 +136,30 @@ public class DialogTests : IDisposable
         Assert.True(shown.WaitOne(10000));
     }
 
+    [Fact]
+    public void ProgressFormFinishesQuietlyWhenItsWorkFailsOrEndsBeforeTheTicks()
+    {
+        ProgressForm form = null;
+        ManualResetEvent shown = Gui.Start(() => form = new ProgressForm());
+        Gui.Open<ProgressForm>();
+
+        bool completed = false;
+        BackgroundWorker failing = new BackgroundWorker();
+        failing.DoWork += (sender, e) => { throw new System.IO.IOException("work failed"); };
+        form.Invoke(new Action(() =>
+        {
+            form.doProgress(failing);
+            failing.RunWorkerCompleted += (sender, e) => completed = true;
+        }));
+        Gui.Until(() => completed);
+
+        // The work returns at once, while the ticks still have steps to report.
+        form.Invoke(new Action(() => form.doProgress((sender, e) => form.startAutoProgress((BackgroundWorker)sender, 0, 100, 25, 20))));
+        Assert.True(form.Event.WaitOne(10000));
+        Gui.Close(form);
+        Assert.True(shown.WaitOne(10000));
+    }
+
     private class FadeForm : MJAlphaBlendingFadeForm
     {
         public void FadeIn()
@@ -172,6 +196,7 @@ public class DialogTests : IDisposable
             label.Size = new Size(120, 30);
             label.LabelColor = Color.White;
             label.LabelFont = new Font(FontFamily.GenericSansSerif, 12f);
+            label.LabelFont = label.LabelFont;
             label.LabelMessage = "text";
             image = (Bitmap)label.getCurrentImage();
         });

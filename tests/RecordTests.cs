@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CyleDor.Connector;
@@ -55,7 +56,12 @@ public class RecordTests
     {
         using (Game game = new Game(false))
         {
-            Assert.True(Archive(game, "a/b/c.txt", "../outside.txt", "top.txt").decodeSync());
+            MJZipDecoder decoder = Archive(game, "a/b/c.txt", "../outside.txt", "top.txt");
+            List<int> progress = new List<int>();
+            decoder.Changed = percent => progress.Add(percent);
+            Assert.True(decoder.decodeSync());
+            Assert.All(progress, percent => Assert.InRange(percent, 0, 100));
+            Assert.Equal(100, progress.Last());
 
             Assert.Equal("a/b/c.txt", File.ReadAllText(Path.Combine(game.Folder, "a", "b", "c.txt")));
             Assert.Equal("top.txt", File.ReadAllText(Path.Combine(game.Folder, "top.txt")));
@@ -81,6 +87,33 @@ public class RecordTests
             Assert.True(good.decodeAsync());
             Assert.True(completed.WaitOne(10000));
             Assert.True(File.Exists(Path.Combine(game.Folder, "done.txt")));
+
+            // An entry that cannot be written fails the decoding; the later entries are still written.
+            File.WriteAllText(Path.Combine(game.Folder, "a"), "a file where the archive wants a folder");
+            MJZipDecoder unwritable = Archive(game, "a/b.txt", "later.txt");
+            error = null;
+            unwritable.Error = e => error = e;
+            Assert.False(unwritable.decodeSync());
+            Assert.IsType<IOException>(error);
+            Assert.True(File.Exists(Path.Combine(game.Folder, "later.txt")));
         }
+    }
+
+    private class FileInFolder : MJFileInfo
+    {
+        public string Folder;
+
+        public override string getPath()
+        {
+            return Folder;
+        }
+    }
+
+    [Fact]
+    public void FileInfoCreatesTheFolderItsFileGoesIn()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "launcher-test-" + System.Guid.NewGuid().ToString("N"), "connector");
+        new FileInFolder { Folder = folder }.createDirectory();
+        Assert.True(Directory.Exists(folder));
     }
 }

@@ -162,6 +162,20 @@ public class WindowTests
     }
 
     [Fact]
+    public void ServerDownloadThatFailsIsReportedAndNotTakenAsDone()
+    {
+        using (Game game = new Game().WithCurrentFiles(new MJL1Launcher(), new MJConnector()))
+        {
+            File.Delete(Path.Combine(game.HostFolder, new MJConnectorTmp().getFileName()));
+            settings.servName = null;
+            TotalLauncherWindow window = Launch();
+
+            Gui.Until(() => Gui.Field<DorbeRioLabel>(window, "labelMessage").LabelMessage == "message 6 {0}");
+            Assert.Null(settings.servName);
+        }
+    }
+
+    [Fact]
     public void ServerSelectUpdatesThenStartsTheGameClientOnTheChosenServer()
     {
         using (Game game = new Game().WithCurrentFiles(new MJL1Launcher(), new MJConnector()))

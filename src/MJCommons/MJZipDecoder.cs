@@ -88,11 +88,12 @@ namespace CyleDor.MJCommons {
             byte[] buffer = null;
             DirectoryInfo tDirectory = null;
             ZipEntry ze = null;
+            Exception entryError = null;
             while( fInfo==null ) {
                 return false;
             }
             try {
-                fsreat = new FileStream(fInfo.getTotalPath(), FileMode.Open);
+                fsreat = new FileStream(fInfo.getTotalPath(), FileMode.Open, FileAccess.Read);
                 zips = new ZipInputStream(fsreat);
                 // One buffer is shared by every entry to avoid a new allocation per file.
                 buffer = new byte[2048];
@@ -100,7 +101,7 @@ namespace CyleDor.MJCommons {
                 ze = zips.GetNextEntry();
                 while( ze!=null ) {
                     // A failure on one entry is caught here, so the loop moves on to later
-                    // entries.
+                    // entries; a failure fails the decoding once they are done.
                     try {
                         try {
                             // Resolving the full path collapses any ".." segments, so the check
@@ -121,12 +122,13 @@ namespace CyleDor.MJCommons {
                                 }
                                 break;
                             }
-                        } catch (Exception) {
+                        } catch (Exception err) {
+                            entryError = err;
                         }
                     } finally {
                         while( ze.Size!=0 ) {
                             while( Changed!=null ) {
-                                Changed((int)(fsreat.Length/ze.Size));
+                                Changed((int)(fsreat.Position*100/fsreat.Length));
                                 break;
                             }
                             break;
@@ -135,6 +137,9 @@ namespace CyleDor.MJCommons {
                         // that threw would be read again forever.
                         ze = zips.GetNextEntry();
                     }
+                }
+                while( entryError!=null ) {
+                    throw entryError;
                 }
                 _result = true;
             } catch (Exception err) {

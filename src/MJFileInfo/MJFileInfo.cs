@@ -70,13 +70,13 @@ namespace CyleDor.MJFileInfo
         {
             string path = getPath();
 
-            // Path.GetDirectoryName throws on an empty string, so this returns early instead.
+            // Directory.CreateDirectory throws on an empty string, so this returns early instead.
             if (string.IsNullOrEmpty(path))
             {
                 return;
             }
 
-            string directory = Path.GetDirectoryName(path);
+            string directory = path;
 
             if (!Directory.Exists(directory))
             {

@@ -105,6 +105,7 @@ namespace CyleDor.MJUIContent
             catch (Exception ex)
             {
                 MJLMessageBox.show(ex.StackTrace);
+                e.Result = TellErrorMessage(MesssagingBox.message[3]);
                 return;
             }
             finally
@@ -267,6 +268,12 @@ namespace CyleDor.MJUIContent
 
         private void onDownloadCompleted(MJFileInfo.MJFileInfo fileInfo, bool completed)
         {
+            if (!completed)
+            {
+                setLabelMessage(MesssagingBox.message[MesssagingBox.MM_PATCH_LOADFAIL]);
+                return;
+            }
+
             MJSettings.saveSettings();
             startWorker();
         }

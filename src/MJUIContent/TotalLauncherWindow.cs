@@ -117,8 +117,9 @@ namespace CyleDor.MJUIContent {
 
 		private void worker_RunWorkerCompleted(object b, RunWorkerCompletedEventArgs c) {
 			// A DoWork handler can hand back an onProgressCompleted delegate as its Result; it
-			// runs here on the UI thread with a null argument. Any other result is ignored.
-			if(c.Result is onProgressCompleted) ((onProgressCompleted)c.Result)(null);
+			// runs here on the UI thread with a null argument. Any other result, or a handler
+			// that threw, is ignored.
+			if(c.Error == null && c.Result is onProgressCompleted) ((onProgressCompleted)c.Result)(null);
 		}
 
 		private void worker_RunWorkerCompletedL1(object b, RunWorkerCompletedEventArgs c) {

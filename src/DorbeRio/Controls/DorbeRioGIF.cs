@@ -45,7 +45,17 @@ namespace CyleDor.DorbeRio.Controls
 
 			Trace.WriteLine("DorbeRioGIF.doSet: starting animation");
 			UpdateFrames();
+			ImageAnimator.StopAnimate(gifImage, new EventHandler(OnFrameChanged));
 			ImageAnimator.Animate(gifImage, new EventHandler(OnFrameChanged));
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && gifImage != null)
+			{
+				ImageAnimator.StopAnimate(gifImage, new EventHandler(OnFrameChanged));
+			}
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
@@ -64,6 +74,7 @@ namespace CyleDor.DorbeRio.Controls
 				return;
 			}
 
+			ImageAnimator.UpdateFrames();
 			if (gifImage != null)
 			{
 				try
@@ -89,7 +100,6 @@ namespace CyleDor.DorbeRio.Controls
 					Trace.WriteLine(ex.Message);
 				}
 			}
-			ImageAnimator.UpdateFrames();
 		}
 
 

@@ -119,9 +119,9 @@ namespace CyleDor.DorbeRio.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				// The previous font is disposed when replaced, so a Font assigned here belongs to
-				// the label afterwards.
-				if (this.labelFont != null)
+				// The previous font is disposed when replaced by another, so a Font assigned here
+				// belongs to the label afterwards.
+				if (this.labelFont != null && this.labelFont != value)
 				{
 					this.labelFont.Dispose();
 				}

@@ -61,9 +61,9 @@ namespace CyleDor.DorbeRio.Forms
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The callback is invoked only when the DoWork handler set e.Result to an
-            // onProgressCompleted.
-            if (e.Result != null && e.Result is onProgressCompleted)
+            // The callback is invoked only when the DoWork handler ended without an error or a
+            // cancel and set e.Result to an onProgressCompleted.
+            if (e.Error == null && !e.Cancelled && e.Result != null && e.Result is onProgressCompleted)
             {
                 (e.Result as onProgressCompleted).Invoke(null);
             }
@@ -97,8 +97,8 @@ namespace CyleDor.DorbeRio.Forms
 
         /// <summary>
         /// Runs on a thread-pool thread, not the UI thread. Progress goes out only through
-        /// worker.ReportProgress, which requires the worker to be running with
-        /// WorkerReportsProgress set. Each total step reports current from 0 up to 100 in steps of
+        /// worker.ReportProgress, which requires WorkerReportsProgress set; the steps stop once
+        /// the worker has ended. Each total step reports current from 0 up to 100 in steps of
         /// adder, e.g. adder 25 gives 0, 25, 50, 75, 100. A zero or negative adder never ends the
         /// loop.
         /// </summary>
@@ -126,6 +126,8 @@ namespace CyleDor.DorbeRio.Forms
                     worker.ReportProgress(total, PROGRESS_SEPARATE.TOTAL_PERCENTAGE);
                     total += adder;
                 }
+            } catch (InvalidOperationException) {
+                // The worker ended first, so it takes no more progress.
             } finally {
                 if (_evt != null) {
                     _evt.Set();

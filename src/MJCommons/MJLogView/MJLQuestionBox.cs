@@ -65,8 +65,12 @@ namespace CyleDor.MJCommons.MJLogView
             finally
             {
                 // The form is disposed on every path, including when the cast or ShowDialog
-                // throws.
-                if (box != null)
+                // throws, on the owner's thread where it was shown.
+                if (box != null && parent is Control && ((Control)parent).InvokeRequired)
+                {
+                    ((Control)parent).Invoke(new Action(box.Dispose));
+                }
+                else if (box != null)
                 {
                     box.Dispose();
                 }
