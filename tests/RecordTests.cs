@@ -56,7 +56,7 @@ public class RecordTests
     {
         using (Game game = new Game(false))
         {
-            MJZipDecoder decoder = Archive(game, "a/b/c.txt", "../outside.txt", "top.txt");
+            MJZipDecoder decoder = Archive(game, "a/b/", "a/b/c.txt", "../outside.txt", "top.txt");
             List<int> progress = new List<int>();
             decoder.Changed = percent => progress.Add(percent);
             Assert.True(decoder.decodeSync());
