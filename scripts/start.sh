@@ -18,5 +18,5 @@ cd "$ROOT/run/game"
 if [ -n "$DISPLAY" ]; then
     mono Launcher.exe
 else
-    xvfb-run -a mono Launcher.exe
+    xvfb-run -a -s "-screen 0 1280x800x24 -noreset" mono Launcher.exe
 fi
