@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
+using System.Security.Permissions;
+using System.Timers;
 using System.Windows.Forms;
 
 using ICSharpCode.SharpZipLib.Zip;
@@ -12,6 +14,7 @@ using CyleDor.DorbeRio.Forms;
 using CyleDor.MJCommons;
 using CyleDor.Connector;
 using System.ComponentModel;
+using MediaPlayer;
 
 namespace CyleDor.MJUIContent {
 	[ComVisible(true)]
