@@ -36,7 +36,7 @@ public class WindowTests
     {
         TotalLauncherWindow window = Start();
         CloseNotice();
-        Gui.Until(() => Gui.Field<bool>(window, "wkUiNLHYmT"));
+        Gui.Until(() => Gui.Field<bool>(window, "buttonsEnabled"));
         return window;
     }
 
@@ -60,7 +60,7 @@ public class WindowTests
             TotalLauncherWindow window = Start();
             NoticeWindow notice = Gui.Open<NoticeWindow>();
             Assert.Equal("Stand-in server has a notice", Gui.Field<DorbeRioLabel>(notice, "noticeTitle").LabelMessage);
-            Assert.True(Gui.Field<bool>(window, "wkUiNLHYmT"));
+            Assert.True(Gui.Field<bool>(window, "buttonsEnabled"));
             Assert.Equal(Game.BASE_URL + new MJL1Launcher().getFileName(), MJSettings.getInstance().getListInfo().Launcher.Url);
             Gui.Until(() => settings.servName == "Stand-in server");
             Assert.Contains("GET /server1.html", game.HostLog);
@@ -93,7 +93,7 @@ public class WindowTests
             Assert.True(closed.WaitOne(20000));
             Assert.Contains("GET /server2.html", game.HostLog);
             Assert.Contains("GET /server3.html", game.HostLog);
-            Assert.False(Gui.Field<bool>(window, "wkUiNLHYmT"));
+            Assert.False(Gui.Field<bool>(window, "buttonsEnabled"));
         }
     }
 
@@ -136,7 +136,7 @@ public class WindowTests
                     window = (TotalLauncherWindow)Program.Context.MainForm;
                     Assert.False(window.IsDisposed);
                     CloseNotice();
-                    Gui.Until(() => Gui.Field<bool>(window, "wkUiNLHYmT"));
+                    Gui.Until(() => Gui.Field<bool>(window, "buttonsEnabled"));
                     Gui.Close(window);
                     Assert.True(closed.WaitOne(20000));
                 }
@@ -214,7 +214,7 @@ public class WindowTests
             Gui.Until(() => game.StandInLog.Contains(new MJFastPing().getFileName() + " "));
 
             Assert.DoesNotContain("GET /" + new MJFastPing().getFileName(), game.HostLog);
-            Assert.True(Gui.Field<bool>(window, "wkUiNLHYmT"));
+            Assert.True(Gui.Field<bool>(window, "buttonsEnabled"));
         }
     }
 
@@ -264,7 +264,7 @@ public class WindowTests
                 CloseNotice();
                 Assert.False(closed.WaitOne(0));
                 window = (TotalLauncherWindow)Program.Context.MainForm;
-                Gui.Until(() => Gui.Field<bool>(window, "wkUiNLHYmT"));
+                Gui.Until(() => Gui.Field<bool>(window, "buttonsEnabled"));
             }
 
             Press(window, "buttonClose");
@@ -279,7 +279,7 @@ public class WindowTests
         {
             TotalLauncherWindow window = Start();
             // The list page went unanswered and the bundled second page was loaded in its place.
-            Gui.Until(() => Gui.Field<int>(window, "XS8iYuG82u") > 0);
+            Gui.Until(() => Gui.Field<int>(window, "listRetryCount") > 0);
             Press(window, "buttonNotice");
             Press(window, "buttonClose");
             Thread.Sleep(1000);

@@ -27,19 +27,19 @@ namespace CyleDor.MJUIContent
 				// The read value is scaled by 0.01, so a read of 250 gives 2.5.
 				progressRate = tickOptionA.BackgroundImage.Width * 0.01;
 			}
-			kCdicFMTTX.ObjectForScripting = this;
-			kCdicFMTTX.AllowWebBrowserDrop = false;
-			kCdicFMTTX.IsWebBrowserContextMenuEnabled = false;
-			kCdicFMTTX.Navigate(MJIO.MJCryptor.uDecryptL(settings.LISTBYTES1));
+			webBrowserList.ObjectForScripting = this;
+			webBrowserList.AllowWebBrowserDrop = false;
+			webBrowserList.IsWebBrowserContextMenuEnabled = false;
+			webBrowserList.Navigate(MJIO.MJCryptor.uDecryptL(settings.LISTBYTES1));
 		}
 
 		private void WorkerButton_MouseUp(object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				// wkUiNLHYmT gates every button; it is cleared before background work starts, so a
+				// buttonsEnabled gates every button; it is cleared before background work starts, so a
 				// second press is ignored until it is set again.
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					MJSettings.getInstance();
 					// If confirmed, the flag is cleared and a worker is wired for progress,
@@ -49,7 +49,7 @@ namespace CyleDor.MJUIContent
 					{
 						// Cleared before the worker starts so a quick repeat click cannot start a
 						// second worker.
-						wkUiNLHYmT = false;
+						buttonsEnabled = false;
 						BackgroundWorker bw = new BackgroundWorker();
 						bw.DoWork += BackgroundWork_DoWork;
 						bw.WorkerSupportsCancellation = true;
@@ -70,7 +70,7 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					Close();
 				}
@@ -81,7 +81,7 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					WindowState = FormWindowState.Minimized;
 				}
@@ -92,9 +92,9 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
-					wkUiNLHYmT = false;
+					buttonsEnabled = false;
 					doProgress(new DoWorkEventHandler(BackgroundWork_DoWork));
 				}
 			}
@@ -104,7 +104,7 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					string gamePath = (string)MJSettings.getInstance().getListInfo().Launcher.getTotalPath();
 					// A null or empty path starts nothing.
@@ -141,7 +141,7 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					trySelfUpdate();
 				}
@@ -151,7 +151,7 @@ namespace CyleDor.MJUIContent
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				if (wkUiNLHYmT)
+				if (buttonsEnabled)
 				{
 					NoticeWindow notice = new NoticeWindow();
 					try

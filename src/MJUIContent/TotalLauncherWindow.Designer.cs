@@ -7,8 +7,8 @@ namespace CyleDor.MJUIContent
 {
 	public partial class TotalLauncherWindow
 	{
-		private WebBrowser kCdicFMTTX;
-		private WebBrowser sqsiGoMdvc;
+		private WebBrowser webBrowserList;
+		private WebBrowser webBrowserServer;
 
 		private void InitializeComponent()
 		{
@@ -32,8 +32,8 @@ namespace CyleDor.MJUIContent
 			this.gifLoading = new DorbeRioGIF();
 			this.webBrowserNotice = new WebBrowser();
 			this.webBrowserBanner = new WebBrowser();
-			this.kCdicFMTTX = new WebBrowser();
-			this.sqsiGoMdvc = new WebBrowser();
+			this.webBrowserList = new WebBrowser();
+			this.webBrowserServer = new WebBrowser();
 			this.toolTip = new ToolTip(this.components);
 			this.SuspendLayout();
 			// 
@@ -213,19 +213,19 @@ namespace CyleDor.MJUIContent
 			this.webBrowserBanner.Name = "webBrowserBanner";
 			this.webBrowserBanner.Size = new Size(340, 480);
 			// 
-			// kCdicFMTTX
+			// webBrowserList
 			// 
-			this.kCdicFMTTX.Name = "kCdicFMTTX";
-			this.kCdicFMTTX.Size = new Size(0, 0);
-			this.kCdicFMTTX.Visible = false;
-			this.kCdicFMTTX.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.DocumentCompletedEvent);
+			this.webBrowserList.Name = "webBrowserList";
+			this.webBrowserList.Size = new Size(0, 0);
+			this.webBrowserList.Visible = false;
+			this.webBrowserList.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.DocumentCompletedEvent);
 			// 
-			// sqsiGoMdvc
+			// webBrowserServer
 			// 
-			this.sqsiGoMdvc.Name = "sqsiGoMdvc";
-			this.sqsiGoMdvc.Size = new Size(0, 0);
-			this.sqsiGoMdvc.Visible = false;
-			this.sqsiGoMdvc.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.DocumentLoader_completeLoading);
+			this.webBrowserServer.Name = "webBrowserServer";
+			this.webBrowserServer.Size = new Size(0, 0);
+			this.webBrowserServer.Visible = false;
+			this.webBrowserServer.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.DocumentLoader_completeLoading);
 			// 
 			// TotalLauncherWindow
 			// 
@@ -249,8 +249,8 @@ namespace CyleDor.MJUIContent
 			this.Controls.Add(this.gifLoading);
 			this.Controls.Add(this.webBrowserNotice);
 			this.Controls.Add(this.webBrowserBanner);
-			this.Controls.Add(this.kCdicFMTTX);
-			this.Controls.Add(this.sqsiGoMdvc);
+			this.Controls.Add(this.webBrowserList);
+			this.Controls.Add(this.webBrowserServer);
 			this.Name = "TotalLauncherWindow";
 			this.Load += new System.EventHandler(this.OnWindowLoad);
 			this.ResumeLayout(false);

@@ -19,9 +19,9 @@ namespace CyleDor.MJUIContent
         private void InitEvent(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            // wkUiNLHYmT is a one-shot gate. Once it is cleared, further clicks are ignored until
+            // buttonsEnabled is a one-shot gate. Once it is cleared, further clicks are ignored until
             // a fresh window replaces this one.
-            if (!wkUiNLHYmT) return;
+            if (!buttonsEnabled) return;
 
             MJFastPing ping = (MJFastPing)MJSettings.getInstance().getListInfo().FastPing;
             if (ping == null) return;
@@ -35,7 +35,7 @@ namespace CyleDor.MJUIContent
 
             // The gate is cleared only after the early exits, so a missing ping or address leaves
             // the control clickable.
-            wkUiNLHYmT = false;
+            buttonsEnabled = false;
 
             BackgroundWorker bw1 = new BackgroundWorker();
             bw1.DoWork += new DoWorkEventHandler(startClientDownload);
@@ -53,9 +53,9 @@ namespace CyleDor.MJUIContent
         private void ClickEvent(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (!wkUiNLHYmT) return;
+            if (!buttonsEnabled) return;
 
-            wkUiNLHYmT = false;
+            buttonsEnabled = false;
 
             // The player is stopped only when it is currently playing. In any other state the
             // reference is kept until ReleaseResources.
@@ -73,9 +73,9 @@ namespace CyleDor.MJUIContent
         private void HomepageEvent(object b, MouseEventArgs c)
         {
             if (c.Button != MouseButtons.Left) return;
-            if (!wkUiNLHYmT) return;
+            if (!buttonsEnabled) return;
 
-            wkUiNLHYmT = false;
+            buttonsEnabled = false;
 
             // A CleanUp failure is swallowed, so the window is still replaced.
             try
@@ -101,9 +101,9 @@ namespace CyleDor.MJUIContent
         {
             // Frames and redirects raise this event several times. Only the final load of the
             // browser's own URL goes on, and about:blank is skipped.
-            if (kCdicFMTTX.IsBusy) return;
+            if (webBrowserList.IsBusy) return;
 
-            if (string.Compare(kCdicFMTTX.Url.ToString(), e.Url.ToString()) != 0) return;
+            if (string.Compare(webBrowserList.Url.ToString(), e.Url.ToString()) != 0) return;
 
             if (string.Compare(e.Url.ToString(), "about:blank") == 0) return;
 
@@ -141,8 +141,8 @@ namespace CyleDor.MJUIContent
         {
             if (backgroundWorker != null)
                 backgroundWorker.CancelAsync();
-            kCdicFMTTX.DocumentCompleted -= DocumentCompletedEvent;
-            sqsiGoMdvc.DocumentCompleted -= DocumentLoader_completeLoading;
+            webBrowserList.DocumentCompleted -= DocumentCompletedEvent;
+            webBrowserServer.DocumentCompleted -= DocumentLoader_completeLoading;
         }
 
         private void ReleaseResources()
@@ -164,25 +164,25 @@ namespace CyleDor.MJUIContent
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void addEventHandler()
         {
-            HtmlElement p2 = kCdicFMTTX.Document.GetElementById("ClientUpdate");
+            HtmlElement p2 = webBrowserList.Document.GetElementById("ClientUpdate");
 
             // When the element is missing, bundled page 2 is loaded first, then page 3, and the
             // third miss reopens the launcher. Each bundled load raises DocumentCompleted again,
             // which re-enters here.
             if (p2 == null)
             {
-                if (XS8iYuG82u == 0)
-                    kCdicFMTTX.DocumentStream = new MemoryStream(settings.LISTBYTES2);
-                else if (XS8iYuG82u == 1)
-                    kCdicFMTTX.DocumentStream = new MemoryStream(settings.LISTBYTES3);
+                if (listRetryCount == 0)
+                    webBrowserList.DocumentStream = new MemoryStream(settings.LISTBYTES2);
+                else if (listRetryCount == 1)
+                    webBrowserList.DocumentStream = new MemoryStream(settings.LISTBYTES3);
                 else
                     OptionChanger("ClientUpdate");
 
-                XS8iYuG82u++;
+                listRetryCount++;
                 return;
             }
 
-            MJListInfo listInfo = (MJListInfo)MJListInfo.create(p2.InnerText, kCdicFMTTX.Url.ToString());
+            MJListInfo listInfo = (MJListInfo)MJListInfo.create(p2.InnerText, webBrowserList.Url.ToString());
 
             if (listInfo == null)
             {

@@ -178,23 +178,23 @@ namespace CyleDor.MJUIContent
             setLabelMessage(MesssagingBox.message[28]);
             updateWindow();
 
-            sqsiGoMdvc.ObjectForScripting = this;
-            sqsiGoMdvc.AllowWebBrowserDrop = false;
-            sqsiGoMdvc.IsWebBrowserContextMenuEnabled = false;
-            sqsiGoMdvc.WebBrowserShortcutsEnabled = false;
-            sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES1));
+            webBrowserServer.ObjectForScripting = this;
+            webBrowserServer.AllowWebBrowserDrop = false;
+            webBrowserServer.IsWebBrowserContextMenuEnabled = false;
+            webBrowserServer.WebBrowserShortcutsEnabled = false;
+            webBrowserServer.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES1));
         }
 
         #region HTMLEvents
 
         private void DocumentLoader_completeLoading(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            if (sqsiGoMdvc.IsBusy == true)
+            if (webBrowserServer.IsBusy == true)
             {
                 return;
             }
 
-            if (String.Compare(sqsiGoMdvc.Url.AbsolutePath, e.Url.AbsolutePath) != 0)
+            if (String.Compare(webBrowserServer.Url.AbsolutePath, e.Url.AbsolutePath) != 0)
             {
                 return;
             }
@@ -211,28 +211,28 @@ namespace CyleDor.MJUIContent
 
         private void loadServerInfo()
         {
-            HtmlElement body = sqsiGoMdvc.Document.GetElementById("placeholder-server-info");
+            HtmlElement body = webBrowserServer.Document.GetElementById("placeholder-server-info");
 
             if (body == null)
             {
-                if (GSjikXFNTR == 0)
+                if (serverRetryCount == 0)
                 {
-                    sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES2));
+                    webBrowserServer.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES2));
                 }
-                else if (GSjikXFNTR == 1)
+                else if (serverRetryCount == 1)
                 {
-                    sqsiGoMdvc.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES3));
+                    webBrowserServer.Navigate(MJIO.MJCryptor.uDecryptS(settings.SERVERBYTES3));
                 }
                 else
                 {
                     OptionChanger("placeholder-server-info");
                 }
 
-                GSjikXFNTR++;
+                serverRetryCount++;
                 return;
             }
 
-            MJServerInfo selectServerInfo = (MJServerInfo)MJServerInfo.create(body.InnerText, sqsiGoMdvc.Url.ToString());
+            MJServerInfo selectServerInfo = (MJServerInfo)MJServerInfo.create(body.InnerText, webBrowserServer.Url.ToString());
 
             if (selectServerInfo == null)
             {
@@ -240,7 +240,7 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            wkUiNLHYmT = true;
+            buttonsEnabled = true;
 
             setLabelMessage(String.Format(MesssagingBox.message[29], selectServerInfo.ServerName));
             MJSettings.getInstance().setServerInfo(selectServerInfo);

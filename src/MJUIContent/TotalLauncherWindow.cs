@@ -49,9 +49,9 @@ namespace CyleDor.MJUIContent {
 		private MediaPlayer.MediaPlayerClass mediaPlayer;
 		private DateTime lastRunTime;
 		private bool soundMuted;
-		private bool wkUiNLHYmT;
-		private int XS8iYuG82u;
-		private int GSjikXFNTR;
+		private bool buttonsEnabled;
+		private int listRetryCount;
+		private int serverRetryCount;
 		private bool mainFunctionResult;
 
 		protected void setLabelMessage(string s) {
