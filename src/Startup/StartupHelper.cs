@@ -15,7 +15,7 @@ namespace Startup
         public StartupHelper()
         {
             // All instance setup is handed to this call, which receives the new instance.
-            VQHk5VutEwnMGA0WBmI(this);
+            InitializeInstance(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

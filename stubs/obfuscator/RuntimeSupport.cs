@@ -32,7 +32,7 @@ namespace Startup
 {
     internal partial class StartupHelper
     {
-        internal static void VQHk5VutEwnMGA0WBmI(StartupHelper instance)
+        internal static void InitializeInstance(StartupHelper instance)
         {
         }
     }

@@ -71,7 +71,7 @@ namespace CyleDor.MJCommons.MJLogView {
 			this.messageLabel.LabelFont = new System.Drawing.Font("NanumGothic Bold", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
 			this.messageLabel.LabelMessage = "mjbestv2gira1";
 			this.messageLabel.Location = new System.Drawing.Point(12, 12);
-			this.messageLabel.Name = "ecNucSaiY0";
+			this.messageLabel.Name = "messageLabel";
 			this.messageLabel.OnMouseEnterNotify = null;
 			this.messageLabel.OnMouseLeaveNotify = null;
 			this.messageLabel.Size = new System.Drawing.Size(253, 52);
@@ -80,13 +80,13 @@ namespace CyleDor.MJCommons.MJLogView {
 			// confirmButton
 			// 
 			this.confirmButton.BackColor = System.Drawing.Color.Transparent;
-			this.confirmButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("IbwkbDDQyfFxxjJMCnk")));
+			this.confirmButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("confirmButton.BackgroundImage")));
 			this.confirmButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.confirmButton.BaseImage = ((System.Drawing.Image)(resources.GetObject("DorbeRioCAbD3ngsDl3giNNRLdZ")));
+			this.confirmButton.BaseImage = ((System.Drawing.Image)(resources.GetObject("confirmButton.BaseImage")));
 			this.confirmButton.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.confirmButton.HoverImage = ((System.Drawing.Image)(resources.GetObject("DorbeRioConfirm")));
 			this.confirmButton.Location = new System.Drawing.Point(205, 62);
-			this.confirmButton.Name = "YwNuGKfDap";
+			this.confirmButton.Name = "confirmButton";
 			this.confirmButton.OnMouseEnterNotify = null;
 			this.confirmButton.OnMouseLeaveNotify = null;
 			this.confirmButton.Size = new System.Drawing.Size(74, 21);
@@ -96,13 +96,13 @@ namespace CyleDor.MJCommons.MJLogView {
 			// closeButton
 			// 
 			this.closeButton.BackColor = System.Drawing.Color.Transparent;
-			this.closeButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("ZTorIuDKQWkhFN9BwhZ")));
+			this.closeButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("closeButton.BackgroundImage")));
 			this.closeButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.closeButton.BaseImage = ((System.Drawing.Image)(resources.GetObject("yoklmIDoZxvv7XYlf1K")));
+			this.closeButton.BaseImage = ((System.Drawing.Image)(resources.GetObject("closeButton.BaseImage")));
 			this.closeButton.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.closeButton.HoverImage = null;
 			this.closeButton.Location = new System.Drawing.Point(275, 11);
-			this.closeButton.Name = "IX0uNZ0Xpv";
+			this.closeButton.Name = "closeButton";
 			this.closeButton.OnMouseEnterNotify = null;
 			this.closeButton.OnMouseLeaveNotify = null;
 			this.closeButton.Size = new System.Drawing.Size(8, 8);
@@ -111,7 +111,7 @@ namespace CyleDor.MJCommons.MJLogView {
 			// 
 			// MJLMessageBox
 			// 
-			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("MDIiRrDmkRaQJHFEAyc")));
+			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
 			this.ClientSize = new System.Drawing.Size(288, 90);
 			this.Controls.Add(this.confirmButton);
 			this.Controls.Add(this.messageLabel);
