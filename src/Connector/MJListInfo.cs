@@ -38,50 +38,50 @@ namespace CyleDor.Connector
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MJListInfo create(string fullText, string url)
         {
-            MJListInfo b = new MJListInfo();
-            MJIO.MJBinaryReader c = MJIO.MJBinaryReader.create(MJIO.MJCryptor.dDecrypt(fullText));
-            b.DLL = new MJFileInfo.MJConnector();
-            b.Launcher = new MJFileInfo.MJL1Launcher();
-            b.FastPing = new MJFileInfo.MJFastPing();
+            MJListInfo listInfo = new MJListInfo();
+            MJIO.MJBinaryReader reader = MJIO.MJBinaryReader.create(MJIO.MJCryptor.dDecrypt(fullText));
+            listInfo.DLL = new MJFileInfo.MJConnector();
+            listInfo.Launcher = new MJFileInfo.MJL1Launcher();
+            listInfo.FastPing = new MJFileInfo.MJFastPing();
             // Each record is a tag byte followed by a string; unknown tags are read and ignored,
             // and a repeated tag overwrites the earlier value.
-            while (!c.isEndOfStream())
+            while (!reader.isEndOfStream())
             {
-                byte e = c.rByte();
+                byte tag = reader.rByte();
                 // The string is read before the switch so the stream stays aligned even for
                 // unknown tags.
-                string i = (string)c.rStr();
-                switch (e)
+                string value = (string)reader.rStr();
+                switch (tag)
                 {
                     case 0:
-                        b.DLL.Url = i;
+                        listInfo.DLL.Url = value;
                         break;
                     case 1:
-                        b.DLL.Ver = i;
+                        listInfo.DLL.Ver = value;
                         break;
                     case 2:
-                        b.FastPing.Url = i;
+                        listInfo.FastPing.Url = value;
                         break;
                     case 3:
-                        b.FastPing.Ver = i;
+                        listInfo.FastPing.Ver = value;
                         break;
                     case 4:
-                        b.Launcher.Url = i;
+                        listInfo.Launcher.Url = value;
                         break;
                     case 5:
-                        b.Launcher.Ver = i;
+                        listInfo.Launcher.Ver = value;
                         break;
                     case 6:
-                        b.CRC = i;
+                        listInfo.CRC = value;
                         break;
                     default:
                         break;
                 }
             }
 
-            if (b.isValid(url))
-                return b;
-            b.dispose();
+            if (listInfo.isValid(url))
+                return listInfo;
+            listInfo.dispose();
             return null;
         }
 
@@ -113,11 +113,11 @@ namespace CyleDor.Connector
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool match(string b)
+        private bool match(string url)
         {
             // The list is accepted only when the hash of the encrypted source address equals the
             // stored CRC exactly, with case counting.
-            return ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptL(b))).CompareTo(CRC) == 0;
+            return ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptL(url))).CompareTo(CRC) == 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,48 +20,48 @@ namespace CyleDor.Connector
 
         public static MJServerInfo create(string fullText, string url)
         {
-            MJServerInfo b = new MJServerInfo();
-            MJIO.MJBinaryReader c = MJIO.MJBinaryReader.create(MJIO.MJCryptor.dDecrypt(fullText));
+            MJServerInfo serverInfo = new MJServerInfo();
+            MJIO.MJBinaryReader reader = MJIO.MJBinaryReader.create(MJIO.MJCryptor.dDecrypt(fullText));
             List<MJIPv4> servers = new List<MJIPv4>();
             // Each record is a tag byte followed by a value of the tag's type; unknown tags carry
             // a string.
-            while (!c.isEndOfStream())
+            while (!reader.isEndOfStream())
             {
-                switch (c.rByte())
+                switch (reader.rByte())
                 {
                     case 0:
-                        b.ServerName = c.rStr();
+                        serverInfo.ServerName = reader.rStr();
                         break;
                     case 1:
-                        b.Notice = c.rStr();
+                        serverInfo.Notice = reader.rStr();
                         break;
                     case 2:
-                        b.NoticeColor = c.rColor();
+                        serverInfo.NoticeColor = reader.rColor();
                         break;
                     case 3:
-                        b.NoticeFontName = c.rStr();
+                        serverInfo.NoticeFontName = reader.rStr();
                         break;
                     case 4:
-                        b.NoticeFontSize = c.rFloat();
+                        serverInfo.NoticeFontSize = reader.rFloat();
                         break;
                     case 5:
-                        b.downloadURL = c.rStr();
+                        serverInfo.downloadURL = reader.rStr();
                         break;
                     case 6:
-                        servers.Add(new MJIPv4(c.rStr(), c.rInt()));
+                        servers.Add(new MJIPv4(reader.rStr(), reader.rInt()));
                         break;
                     case 7:
-                        b.CRC = c.rStr();
+                        serverInfo.CRC = reader.rStr();
                         break;
                     default:
-                        c.rStr();
+                        reader.rStr();
                         break;
                 }
             }
-            b.ServerList = servers.ToArray();
+            serverInfo.ServerList = servers.ToArray();
 
-            if (!string.IsNullOrEmpty(b.CRC) && ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptS(url))).CompareTo(b.CRC) == 0)
-                return b;
+            if (!string.IsNullOrEmpty(serverInfo.CRC) && ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptS(url))).CompareTo(serverInfo.CRC) == 0)
+                return serverInfo;
             return null;
         }
 

@@ -70,9 +70,9 @@ namespace CyleDor.MJUIContent
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HomepageEvent(object b, MouseEventArgs c)
+        private void HomepageEvent(object sender, MouseEventArgs e)
         {
-            if (c.Button != MouseButtons.Left) return;
+            if (e.Button != MouseButtons.Left) return;
             if (!buttonsEnabled) return;
 
             buttonsEnabled = false;
@@ -164,12 +164,12 @@ namespace CyleDor.MJUIContent
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void addEventHandler()
         {
-            HtmlElement p2 = webBrowserList.Document.GetElementById("ClientUpdate");
+            HtmlElement listElement = webBrowserList.Document.GetElementById("ClientUpdate");
 
             // When the element is missing, bundled page 2 is loaded first, then page 3, and the
             // third miss reopens the launcher. Each bundled load raises DocumentCompleted again,
             // which re-enters here.
-            if (p2 == null)
+            if (listElement == null)
             {
                 if (listRetryCount == 0)
                     webBrowserList.DocumentStream = new MemoryStream(settings.LISTBYTES2);
@@ -182,7 +182,7 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            MJListInfo listInfo = (MJListInfo)MJListInfo.create(p2.InnerText, webBrowserList.Url.ToString());
+            MJListInfo listInfo = (MJListInfo)MJListInfo.create(listElement.InnerText, webBrowserList.Url.ToString());
 
             if (listInfo == null)
             {

@@ -90,9 +90,9 @@ namespace CyleDor.MJUIContent {
 		/// <summary>
 		/// Sizes the current-part tick or the total tick to the reported percentage.
 		/// </summary>
-		private void worker_ProgressChanged(object b, ProgressChangedEventArgs c) {
-			DorbeRioTick tick = (PROGRESS_SEPARATE)c.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? tickOptionA : tickOptionB;
-			tick.Width = (int)(c.ProgressPercentage * progressRate);
+		private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e) {
+			DorbeRioTick tick = (PROGRESS_SEPARATE)e.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? tickOptionA : tickOptionB;
+			tick.Width = (int)(e.ProgressPercentage * progressRate);
 			updateWindow();
 		}
 
@@ -118,14 +118,14 @@ namespace CyleDor.MJUIContent {
 			});
 		}
 
-		private void worker_RunWorkerCompleted(object b, RunWorkerCompletedEventArgs c) {
+		private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
 			// A DoWork handler can hand back an onProgressCompleted delegate as its Result; it
 			// runs here on the UI thread with a null argument. Any other result, or a handler
 			// that threw, is ignored.
-			if(c.Error == null && c.Result is onProgressCompleted) ((onProgressCompleted)c.Result)(null);
+			if(e.Error == null && e.Result is onProgressCompleted) ((onProgressCompleted)e.Result)(null);
 		}
 
-		private void worker_RunWorkerCompletedL1(object b, RunWorkerCompletedEventArgs c) {
+		private void worker_RunWorkerCompletedL1(object sender, RunWorkerCompletedEventArgs e) {
 			// Only the EQUALS status skips the download. Every other status leads to a new
 			// download first.
 			if(MJSettings.getInstance().getListInfo().Launcher.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS) {
@@ -148,7 +148,7 @@ namespace CyleDor.MJUIContent {
 			runProgress(newWorker);
 		}
 
-		private void L2SelectServer(object b, RunWorkerCompletedEventArgs c) {
+		private void L2SelectServer(object sender, RunWorkerCompletedEventArgs e) {
 			SelectWindow selectnum = new SelectWindow();
 			try {
 				if(DialogResult.OK != selectnum.ShowDialog()) return;
@@ -172,7 +172,7 @@ namespace CyleDor.MJUIContent {
 			}
 		}
 
-		private void L3StartFastPing(object b, RunWorkerCompletedEventArgs c) {
+		private void L3StartFastPing(object sender, RunWorkerCompletedEventArgs e) {
 			MJFileInfo.MJFastPing fastPing = MJSettings.getInstance().getListInfo().FastPing;
 			// A missing tool is skipped silently, with no message to the player.
 			if(!File.Exists(fastPing.getTotalPath())) return;
