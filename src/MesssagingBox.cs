@@ -84,12 +84,10 @@ namespace CyleDor {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void init() {
             // b must be assigned before init runs, or reading its Length throws.
-            byte[][] k = b;
             MesssagingBox.message = new List<string>(MesssagingBox.b.Length);
             // One decrypted string per entry of b, so message[i] always matches b[i].
-            for (int i = 0; i < k.Length; i++) {
-                byte[] c = k[i];
-                message.Add(Encoding.UTF8.GetString(MJCryptor.mDecrypt(c)));
+            for (int i = 0; i < b.Length; i++) {
+                message.Add(Encoding.UTF8.GetString(MJCryptor.mDecrypt(b[i])));
             }
         }
 
@@ -99,7 +97,7 @@ namespace CyleDor {
     }
 
     internal static class Program {
-        public static object ExecutablePath;
+        public static string ExecutablePath;
 
         public static ApplicationContext Context = new ApplicationContext();
 

@@ -50,7 +50,7 @@ namespace CyleDor.Connector
                 byte tag = reader.rByte();
                 // The string is read before the switch so the stream stays aligned even for
                 // unknown tags.
-                string value = (string)reader.rStr();
+                string value = reader.rStr();
                 switch (tag)
                 {
                     case 0:
@@ -117,7 +117,7 @@ namespace CyleDor.Connector
         {
             // The list is accepted only when the hash of the encrypted source address equals the
             // stored CRC exactly, with case counting.
-            return ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptL(url))).CompareTo(CRC) == 0;
+            return MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptL(url)).CompareTo(CRC) == 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -60,7 +60,7 @@ namespace CyleDor.Connector
             }
             serverInfo.ServerList = servers.ToArray();
 
-            if (!string.IsNullOrEmpty(serverInfo.CRC) && ((string)MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptS(url))).CompareTo(serverInfo.CRC) == 0)
+            if (!string.IsNullOrEmpty(serverInfo.CRC) && MJIO.MJCryptor.toHashString(MJIO.MJCryptor.uEncryptS(url)).CompareTo(serverInfo.CRC) == 0)
                 return serverInfo;
             return null;
         }

@@ -44,7 +44,7 @@ namespace CyleDor.Connector
         /// </summary>
         public static string CurrentExecuteDirectory()
         {
-            return Path.GetDirectoryName((string)Program.ExecutablePath);
+            return Path.GetDirectoryName(Program.ExecutablePath);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace CyleDor.MJCommons {
             int _readBytes = 0;
             // Create truncates an existing file, so files already on disk are overwritten with the
             // archive's contents.
-            using( FileStream fs = (FileStream)fi.Create() ) {
+            using( FileStream fs = fi.Create() ) {
                 while ( true ) {
                     _readBytes = zips.Read(buffer, 0, buffer.Length);
                     if( _readBytes==0 ) {

@@ -76,11 +76,9 @@ namespace CyleDor.MJFileInfo
                 return;
             }
 
-            string directory = path;
-
-            if (!Directory.Exists(directory))
+            if (!Directory.Exists(path))
             {
-                Directory.CreateDirectory(directory);
+                Directory.CreateDirectory(path);
             }
         }
 
@@ -120,11 +118,9 @@ namespace CyleDor.MJFileInfo
             
             if (File.Exists(path))
             {
-                FileVersionInfo versionInfo;
-
                 // FileVersion is null when the file has no version resource, and that case gives
                 // NON_EQUALS.
-                if (equalsVersion(Ver, (versionInfo = FileVersionInfo.GetVersionInfo(path)).FileVersion)) {
+                if (equalsVersion(Ver, FileVersionInfo.GetVersionInfo(path).FileVersion)) {
                     return VERSION_STATUS.EQUALS;
                 }
 

@@ -139,7 +139,7 @@ namespace CyleDor.MJUIContent
 			// returns without changing lastSelect.
 			if (e.Button == MouseButtons.Left)
 			{
-				buttonName = (((DorbeRio.Controls.DorbeRioButton)sender)).Name as string;
+				buttonName = ((DorbeRio.Controls.DorbeRioButton)sender).Name;
 			}
 			else
 			{

@@ -106,7 +106,7 @@ namespace CyleDor.MJUIContent
 			{
 				if (buttonsEnabled)
 				{
-					string gamePath = (string)MJSettings.getInstance().getListInfo().Launcher.getTotalPath();
+					string gamePath = MJSettings.getInstance().getListInfo().Launcher.getTotalPath();
 					// A null or empty path starts nothing.
 					if (!string.IsNullOrEmpty(gamePath))
 					{

@@ -23,7 +23,7 @@ namespace CyleDor.MJUIContent
             // a fresh window replaces this one.
             if (!buttonsEnabled) return;
 
-            MJFastPing ping = (MJFastPing)MJSettings.getInstance().getListInfo().FastPing;
+            MJFastPing ping = MJSettings.getInstance().getListInfo().FastPing;
             if (ping == null) return;
             if (string.IsNullOrEmpty(ping.Url)) return;
 
@@ -182,7 +182,7 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            MJListInfo listInfo = (MJListInfo)MJListInfo.create(listElement.InnerText, webBrowserList.Url.ToString());
+            MJListInfo listInfo = MJListInfo.create(listElement.InnerText, webBrowserList.Url.ToString());
 
             if (listInfo == null)
             {

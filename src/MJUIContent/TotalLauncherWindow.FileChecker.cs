@@ -61,8 +61,7 @@ namespace CyleDor.MJUIContent
 		public void trySelfUpdate()
 		{
 			MJZipDecoder decoder = new MJZipDecoder();
-			MJError error = new MJError();
-			error = decoder.SelfUpdate();
+			MJError error = decoder.SelfUpdate();
 			if( false == error.errorType.Equals( MJError.SUCCESS ) )
 			{
 				//FileChecker 업데이트 실패와 상관 없이 항상 FileChcker를 실행 하도록 한다.

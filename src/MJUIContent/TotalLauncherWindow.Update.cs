@@ -37,7 +37,7 @@ namespace CyleDor.MJUIContent
         private void BackgroundWork_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker controller = sender as BackgroundWorker;
-            MJListInfo mainList = (MJListInfo)MJSettings.getInstance().getListInfo();
+            MJListInfo mainList = MJSettings.getInstance().getListInfo();
 
             workerResetEvent = new AutoResetEvent(false);
 
@@ -232,7 +232,7 @@ namespace CyleDor.MJUIContent
                 return;
             }
 
-            MJServerInfo selectServerInfo = (MJServerInfo)MJServerInfo.create(body.InnerText, webBrowserServer.Url.ToString());
+            MJServerInfo selectServerInfo = MJServerInfo.create(body.InnerText, webBrowserServer.Url.ToString());
 
             if (selectServerInfo == null)
             {

@@ -156,9 +156,9 @@ namespace CyleDor.MJUIContent {
 				if(selectnum.LastSelect == -1) return;
 				MJIPv4 ip = null;
 				try {
-					// Any bad index, a missing server list or a non-MJIPv4 entry throws here.
+					// Any bad index or a missing server list throws here.
 					// Selection then ends without connecting.
-					ip = (MJIPv4)((object[])MJSettings.getInstance().getServerInfo().ServerList)[selectnum.LastSelect];
+					ip = MJSettings.getInstance().getServerInfo().ServerList[selectnum.LastSelect];
 				}
 				catch(Exception ex) {
 					return;

@@ -67,8 +67,7 @@ namespace CyleDor.DorbeRio.Controls
 		{
 			// While an update is in progress, the frame is skipped and ImageAnimator.UpdateFrames
 			// is not called, so the shared image stays on its current frame.
-			bool beginUpdate = this._beginUpdate;
-			if (beginUpdate)
+			if (this._beginUpdate)
 			{
 				Trace.WriteLine("DorbeRioGIF.OnFrameChanged: update in progress");
 				return;
@@ -119,8 +118,7 @@ namespace CyleDor.DorbeRio.Controls
 		private void UpdateFrames()
 		{
 			Bitmap image;
-			Image invlaidImage = gifImage;
-			if (	invlaidImage == null) return;
+			if (gifImage == null) return;
 
 			image = new Bitmap(Width, Height);
 

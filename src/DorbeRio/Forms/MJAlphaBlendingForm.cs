@@ -182,7 +182,7 @@ namespace CyleDor.DorbeRio.Forms
                     DorbeRioControl c = Controls[i] as DorbeRioControl; // 컨트롤 타입
                     if (c == null) continue;
 
-                    Image bitmap = c.getCurrentImage() as Image;
+                    Image bitmap = c.getCurrentImage();
                     if (bitmap == null) continue;
 
                     // Copies only the top-left Width x Height pixels of the control's current

@@ -33,29 +33,28 @@ namespace CyleDor.MJCommons.MJLogView
             return show(Program.Context.MainForm, message);
         }
 
-        private static bool show(Object parent, Object message)
+        private static bool show(Form parent, string message)
         {
             bool result;
             MJLQuestionBox box = new MJLQuestionBox();
 
             try
             {
-                // The cast runs before the null check; a null parent stays null and falls back to
-                // centring on the screen.
-                box.ParentForm = (Form)parent;
+                // A null parent falls back to centring on the screen.
+                box.ParentForm = parent;
 
                 if (parent == null)
                 {
                     box.StartPosition = FormStartPosition.CenterScreen;
                 }
 
-                box.Message = (string)message;
+                box.Message = message;
 
-                if (parent != null && ((Control)parent).InvokeRequired)
+                if (parent != null && parent.InvokeRequired)
                 {
                     // Invoke marshals showModal onto the owner's UI thread and blocks the caller
                     // until the dialog closes; its object result is unboxed to bool.
-                    result = (bool)((Control)parent).Invoke(new Func<MJLQuestionBox, bool>(showModal), new Object[] { box });
+                    result = (bool)parent.Invoke(new Func<MJLQuestionBox, bool>(showModal), new Object[] { box });
                 }
                 else
                 {
@@ -64,11 +63,11 @@ namespace CyleDor.MJCommons.MJLogView
             }
             finally
             {
-                // The form is disposed on every path, including when the cast or ShowDialog
-                // throws, on the owner's thread where it was shown.
-                if (box != null && parent is Control && ((Control)parent).InvokeRequired)
+                // The form is disposed on every path, including when ShowDialog throws, on the
+                // owner's thread where it was shown.
+                if (box != null && parent != null && parent.InvokeRequired)
                 {
-                    ((Control)parent).Invoke(new Action(box.Dispose));
+                    parent.Invoke(new Action(box.Dispose));
                 }
                 else if (box != null)
                 {
@@ -79,11 +78,11 @@ namespace CyleDor.MJCommons.MJLogView
             return result;
         }
 
-        private static bool showModal(Object box)
+        private static bool showModal(MJLQuestionBox box)
         {
             // Only Yes counts as confirmation; closing by any other route gives Cancel or No, so
             // the result is false.
-            return ((Form)box).ShowDialog() == DialogResult.Yes;
+            return box.ShowDialog() == DialogResult.Yes;
         }
 
         private void InitializeComponent()
