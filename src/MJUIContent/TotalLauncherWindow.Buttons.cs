@@ -45,7 +45,7 @@ namespace CyleDor.MJUIContent
 					// If confirmed, the flag is cleared and a worker is wired for progress,
 					// cancellation and completion before it is started; if declined, the
 					// completion handler runs directly with null sender and args.
-					if (MJLQuestionBox.show(MesssagingBox.message[17]))
+					if (MJLQuestionBox.show(MesssagingBox.message[MesssagingBox.MM_CONTROL_NEEDPATCH]))
 					{
 						// Cleared before the worker starts so a quick repeat click cannot start a
 						// second worker.

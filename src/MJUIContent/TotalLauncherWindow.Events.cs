@@ -113,10 +113,11 @@ namespace CyleDor.MJUIContent
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OptionChanger(String str)
         {
-            MessageBox.Show(MesssagingBox.message[0] + str);
+            MessageBox.Show(MesssagingBox.message[MesssagingBox.MM_UPDATOR_ERRORPAGE] + str);
 
-            // If the file named by message 33 is absent, the launcher closes instead of reopening.
-            if (!File.Exists(MesssagingBox.message[33]))
+            // If the file named by MM_UPDATOR_DELETECOOKIE is absent, the launcher closes instead
+            // of reopening.
+            if (!File.Exists(MesssagingBox.message[MesssagingBox.MM_UPDATOR_DELETECOOKIE]))
             {
                 this.Close();
                 return;
@@ -186,9 +187,9 @@ namespace CyleDor.MJUIContent
 
             if (listInfo == null)
             {
-                MessageBox.Show(MesssagingBox.message[1]);
+                MessageBox.Show(MesssagingBox.message[MesssagingBox.MM_UPDATOR_ERRORPAGE2]);
 
-                if (!File.Exists(MesssagingBox.message[33]))
+                if (!File.Exists(MesssagingBox.message[MesssagingBox.MM_UPDATOR_DELETECOOKIE]))
                 {
                     this.Close();
                     return;

@@ -43,11 +43,11 @@ namespace CyleDor.MJUIContent
 
             if (controller.CancellationPending == true)
             {
-                e.Result = TellErrorMessage(MesssagingBox.message[3]);
+                e.Result = TellErrorMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_FAILUPDATE]);
                 return;
             }
 
-            setLabelMessage(MesssagingBox.message[2]);
+            setLabelMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_LOADAPPINFO]);
 
             try
             {
@@ -66,7 +66,7 @@ namespace CyleDor.MJUIContent
 
                     if (launcherDownload.downloadProcess() == false)
                     {
-                        e.Result = TellErrorMessage(MesssagingBox.message[3]);
+                        e.Result = TellErrorMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_FAILUPDATE]);
                         return;
                     }
 
@@ -89,14 +89,14 @@ namespace CyleDor.MJUIContent
 
                     if (clientDownload.downloadProcess() == false)
                     {
-                        e.Result = TellErrorMessage(MesssagingBox.message[3]);
+                        e.Result = TellErrorMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_FAILUPDATE]);
                         return;
                     }
 
                     workerResetEvent.WaitOne();
                 }
 
-                setLabelMessage(MesssagingBox.message[4]);
+                setLabelMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_SUCCESSUPDATE]);
                 MJWin32.SetCurrentDirectory(MJSettings.CurrentExecuteDirectory());
                 e.Result = new DorbeRio.onProgressCompleted(startEXE);
 
@@ -105,7 +105,7 @@ namespace CyleDor.MJUIContent
             catch (Exception ex)
             {
                 MJLMessageBox.show(ex.StackTrace);
-                e.Result = TellErrorMessage(MesssagingBox.message[3]);
+                e.Result = TellErrorMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_FAILUPDATE]);
                 return;
             }
             finally
@@ -125,7 +125,7 @@ namespace CyleDor.MJUIContent
             MJLMessageBox.show(errorMessage);
             return new DorbeRio.onProgressCompleted(delegate(object result)
             {
-                switch (MJLQuestionBox.show(MesssagingBox.message[33]))
+                switch (MJLQuestionBox.show(MesssagingBox.message[MesssagingBox.MM_UPDATOR_DELETECOOKIE]))
                 {
                     case true:
                         //Process MessageBox and Then, restart on programm.
@@ -175,7 +175,7 @@ namespace CyleDor.MJUIContent
 
         private void startEXE(object result)
         {
-            setLabelMessage(MesssagingBox.message[28]);
+            setLabelMessage(MesssagingBox.message[MesssagingBox.MM_UPDATOR_LOADSERVINFO]);
             updateWindow();
 
             webBrowserServer.ObjectForScripting = this;
@@ -236,13 +236,13 @@ namespace CyleDor.MJUIContent
 
             if (selectServerInfo == null)
             {
-                MJLMessageBox.show(MesssagingBox.message[16]);
+                MJLMessageBox.show(MesssagingBox.message[MesssagingBox.MM_CONTROL_ERRORPAGE2]);
                 return;
             }
 
             buttonsEnabled = true;
 
-            setLabelMessage(String.Format(MesssagingBox.message[29], selectServerInfo.ServerName));
+            setLabelMessage(String.Format(MesssagingBox.message[MesssagingBox.MM_UPDATOR_COMPLETEDLOAD], selectServerInfo.ServerName));
             MJSettings.getInstance().setServerInfo(selectServerInfo);
 
             if (String.IsNullOrEmpty(selectServerInfo.downloadURL.Trim())

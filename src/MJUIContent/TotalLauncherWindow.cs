@@ -132,7 +132,7 @@ namespace CyleDor.MJUIContent {
 				L2SelectServer(null, null);
 				return;
 			}
-			MessageBox.Show(MesssagingBox.message[18]);
+			MessageBox.Show(MesssagingBox.message[MesssagingBox.MM_CONTROL_NEEDLINBIN]);
 
 			// Cleared before the download worker starts so that a flag left from an earlier run is
 			// not taken as this run's result.

@@ -128,7 +128,7 @@ namespace CyleDor.DorbeRio.Forms
 			var args = new MJAlphaBlendingFadeArgs();
 			args.startOpacity = 0;
 			args.endOpacity = 255;
-			args.fadingDelay = 10;
+			args.fadingDelay = settings.FADE_DELAY;
 			args.transValue = 5;
 			args.handler = new RunWorkerCompletedEventHandler(onFadeInCompleted);
 			
@@ -150,7 +150,7 @@ namespace CyleDor.DorbeRio.Forms
 			var args = new MJAlphaBlendingFadeArgs();
 			args.startOpacity = 255;
 			args.endOpacity = 0;
-			args.fadingDelay = 10;
+			args.fadingDelay = settings.FADE_DELAY;
 			args.transValue = 5;
 			args.handler = new RunWorkerCompletedEventHandler(UberCloseWork);
 
