@@ -55,12 +55,12 @@ namespace CyleDor.MJUIContent
 						bw.WorkerSupportsCancellation = true;
 						bw.WorkerReportsProgress = true;
 						bw.ProgressChanged += this.worker_ProgressChanged;
-						bw.RunWorkerCompleted += worker_RunWorkerCompletedL1;
+						bw.RunWorkerCompleted += updateWorker_RunWorkerCompleted;
 						runProgress(bw);
 					}
 					else
 					{
-						worker_RunWorkerCompletedL1(null, null);
+						updateWorker_RunWorkerCompleted(null, null);
 					}
 				}
 			}

@@ -29,7 +29,7 @@ namespace CyleDor.MJUIContent
 
             if (ping.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS)
             {
-                L3StartFastPing(null, null);
+                StartFastPing(null, null);
                 return;
             }
 
@@ -42,9 +42,9 @@ namespace CyleDor.MJUIContent
             bw1.WorkerReportsProgress = true;
             bw1.WorkerSupportsCancellation = true;
             bw1.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
-            // The same L3StartFastPing handler runs when the worker completes, so the tool is
+            // The same StartFastPing handler runs when the worker completes, so the tool is
             // started after the download.
-            bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(L3StartFastPing);
+            bw1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(StartFastPing);
             runProgress(bw1);
         }
 

@@ -125,11 +125,11 @@ namespace CyleDor.MJUIContent {
 			if(e.Error == null && e.Result is onProgressCompleted) ((onProgressCompleted)e.Result)(null);
 		}
 
-		private void worker_RunWorkerCompletedL1(object sender, RunWorkerCompletedEventArgs e) {
+		private void updateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
 			// Only the EQUALS status skips the download. Every other status leads to a new
 			// download first.
 			if(MJSettings.getInstance().getListInfo().Launcher.isVersion() == MJFileInfo.MJFileInfo.VERSION_STATUS.EQUALS) {
-				L2SelectServer(null, null);
+				SelectServer(null, null);
 				return;
 			}
 			MessageBox.Show(MesssagingBox.message[MesssagingBox.MM_CONTROL_NEEDLINBIN]);
@@ -144,11 +144,11 @@ namespace CyleDor.MJUIContent {
 			newWorker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
 			// Server selection follows the download whether it succeeded, failed or was cancelled,
 			// because this handler ignores the completion arguments.
-			newWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(L2SelectServer);
+			newWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(SelectServer);
 			runProgress(newWorker);
 		}
 
-		private void L2SelectServer(object sender, RunWorkerCompletedEventArgs e) {
+		private void SelectServer(object sender, RunWorkerCompletedEventArgs e) {
 			SelectWindow selectnum = new SelectWindow();
 			try {
 				if(DialogResult.OK != selectnum.ShowDialog()) return;
@@ -172,7 +172,7 @@ namespace CyleDor.MJUIContent {
 			}
 		}
 
-		private void L3StartFastPing(object sender, RunWorkerCompletedEventArgs e) {
+		private void StartFastPing(object sender, RunWorkerCompletedEventArgs e) {
 			MJFileInfo.MJFastPing fastPing = MJSettings.getInstance().getListInfo().FastPing;
 			// A missing tool is skipped silently, with no message to the player.
 			if(!File.Exists(fastPing.getTotalPath())) return;
