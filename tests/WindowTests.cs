@@ -103,7 +103,7 @@ public class WindowTests
         using (Game game = new Game())
         {
             HashSet<int> widths = new HashSet<int>();
-            Start(w => Gui.Field<DorbeRioTick>(w, "tickOptionA").SizeChanged += (sender, e) => widths.Add(((Control)sender).Width));
+            Start(w => Gui.Field<DorbeRioTick>(w, "tickCurrent").SizeChanged += (sender, e) => widths.Add(((Control)sender).Width));
             CloseNotice();
 
             Assert.Equal(MJFileInfo.VERSION_STATUS.EQUALS, new MJL1Launcher(Game.BASE_URL, Pages.VERSION).isVersion());

@@ -10,7 +10,7 @@ namespace CyleDor.MJFileInfo
         /// <summary>
         /// The name is fixed per type, so every instance of this type downloads to the same file.
         /// </summary>
-        public static readonly String NANE = DemoSubstringGenerator.g(5688, 63018);
+        public static readonly String NAME = DemoSubstringGenerator.g(5688, 63018);
 
         public MJL1Launcher()
         {
@@ -22,7 +22,7 @@ namespace CyleDor.MJFileInfo
 
         public override string getFileName()
         {
-            return NANE;
+            return NAME;
         }
 
         public override string getPath()

@@ -22,10 +22,10 @@ namespace CyleDor.MJUIContent
 		/// </summary>
 		private void OnWindowLoad(object sender, EventArgs e)
 		{
-			if (tickOptionA.BackgroundImage != null && progressRate <= 0d)
+			if (tickCurrent.BackgroundImage != null && progressRate <= 0d)
 			{
 				// The read value is scaled by 0.01, so a read of 250 gives 2.5.
-				progressRate = tickOptionA.BackgroundImage.Width * 0.01;
+				progressRate = tickCurrent.BackgroundImage.Width * 0.01;
 			}
 			webBrowserList.ObjectForScripting = this;
 			webBrowserList.AllowWebBrowserDrop = false;

@@ -26,8 +26,8 @@ namespace CyleDor.MJUIContent
 			this.buttonStart = new DorbeRioButton();
 			this.buttonServerSelect = new DorbeRioButton();
 			this.buttonJoin = new DorbeRioButton();
-			this.tickOptionA = new DorbeRioTick();
-			this.tickOptionB = new DorbeRioTick();
+			this.tickCurrent = new DorbeRioTick();
+			this.tickTotal = new DorbeRioTick();
 			this.labelMessage = new DorbeRioLabel();
 			this.gifLoading = new DorbeRioGIF();
 			this.webBrowserNotice = new WebBrowser();
@@ -167,21 +167,21 @@ namespace CyleDor.MJUIContent
 			this.buttonJoin.Name = "buttonJoin";
 			this.buttonJoin.MouseUp += new MouseEventHandler(this.LaunchButton_MouseUp);
 			// 
-			// tickOptionA
+			// tickCurrent
 			// 
-			this.tickOptionA.BackColor = Color.Transparent;
-			this.tickOptionA.BackgroundImageLayout = ImageLayout.None;
-			this.tickOptionA.BaseImage = (Image)resources.GetObject("tickOptionA.BaseImage");
-			this.tickOptionA.Location = new Point(40, 625);
-			this.tickOptionA.Name = "tickOptionA";
+			this.tickCurrent.BackColor = Color.Transparent;
+			this.tickCurrent.BackgroundImageLayout = ImageLayout.None;
+			this.tickCurrent.BaseImage = (Image)resources.GetObject("tickCurrent.BaseImage");
+			this.tickCurrent.Location = new Point(40, 625);
+			this.tickCurrent.Name = "tickCurrent";
 			// 
-			// tickOptionB
+			// tickTotal
 			// 
-			this.tickOptionB.BackColor = Color.Transparent;
-			this.tickOptionB.BackgroundImageLayout = ImageLayout.None;
-			this.tickOptionB.BaseImage = (Image)resources.GetObject("tickOptionB.BaseImage");
-			this.tickOptionB.Location = new Point(40, 650);
-			this.tickOptionB.Name = "tickOptionB";
+			this.tickTotal.BackColor = Color.Transparent;
+			this.tickTotal.BackgroundImageLayout = ImageLayout.None;
+			this.tickTotal.BaseImage = (Image)resources.GetObject("tickTotal.BaseImage");
+			this.tickTotal.Location = new Point(40, 650);
+			this.tickTotal.Name = "tickTotal";
 			// 
 			// labelMessage
 			// 
@@ -243,8 +243,8 @@ namespace CyleDor.MJUIContent
 			this.Controls.Add(this.buttonStart);
 			this.Controls.Add(this.buttonServerSelect);
 			this.Controls.Add(this.buttonJoin);
-			this.Controls.Add(this.tickOptionA);
-			this.Controls.Add(this.tickOptionB);
+			this.Controls.Add(this.tickCurrent);
+			this.Controls.Add(this.tickTotal);
 			this.Controls.Add(this.labelMessage);
 			this.Controls.Add(this.gifLoading);
 			this.Controls.Add(this.webBrowserNotice);

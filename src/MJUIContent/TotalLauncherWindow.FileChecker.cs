@@ -16,7 +16,7 @@ namespace CyleDor.MJUIContent
 		/// <summary>
 		/// Extracted archive entries always replace files that already exist on disk.
 		/// </summary>
-		private ICSharpCode.SharpZipLib.Zip.FastZip.Overwrite overwirte = ICSharpCode.SharpZipLib.Zip.FastZip.Overwrite.Always;
+		private ICSharpCode.SharpZipLib.Zip.FastZip.Overwrite overwrite = ICSharpCode.SharpZipLib.Zip.FastZip.Overwrite.Always;
 		private MJDownloader downloader;
 		private EventWaitHandle waitHandle;
 

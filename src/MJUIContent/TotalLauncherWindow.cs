@@ -20,8 +20,8 @@ namespace CyleDor.MJUIContent {
 	[ComVisible(true)]
 	[System.Security.Permissions.PermissionSet(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
 	public partial class TotalLauncherWindow : MJAlphaBlendingForm {
-		private DorbeRioTick tickOptionA;
-		private DorbeRioTick tickOptionB;
+		private DorbeRioTick tickCurrent;
+		private DorbeRioTick tickTotal;
 		private DorbeRioButton buttonStart;
 		private DorbeRioButton buttonClose;
 		private IContainer components;
@@ -91,7 +91,7 @@ namespace CyleDor.MJUIContent {
 		/// Sizes the current-part tick or the total tick to the reported percentage.
 		/// </summary>
 		private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e) {
-			DorbeRioTick tick = (PROGRESS_SEPARATE)e.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? tickOptionA : tickOptionB;
+			DorbeRioTick tick = (PROGRESS_SEPARATE)e.UserState == PROGRESS_SEPARATE.CURRENT_PERCENTAGE ? tickCurrent : tickTotal;
 			tick.Width = (int)(e.ProgressPercentage * progressRate);
 			updateWindow();
 		}
