@@ -1,6 +1,6 @@
-// Stand-in for the obfuscator's string hiders, whose classes the first commit calls but does not
+// Stand-in for the obfuscator's string hiders, whose classes the launcher calls but does not
 // hold. They decode nothing: each call gives "placeholder-<n>", n being the number of the call,
-// in the manner of the first commit's own "placeholder-server-info".
+// in the manner of the launcher's own "placeholder-server-info".
 
 namespace MgYacbOS8RbDcC1k8W
 {
