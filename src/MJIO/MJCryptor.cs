@@ -14,33 +14,32 @@ namespace CyleDor.MJIO
 
         public static string toHexString(byte[] b, string tok)
         {
-            var c = new StringBuilder(b.Length * 5);
-            var e = b.Length;
-            for (var i = 0; i < e; i++)
+            var builder = new StringBuilder(b.Length * 5);
+            var length = b.Length;
+            for (var i = 0; i < length; i++)
             {
-                c.Append((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5544), 58870)).Append(b[i].ToString((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5552), 59881)));
-                if (i != e - 1)
+                builder.Append((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5544), 58870)).Append(b[i].ToString((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5552), 59881)));
+                if (i != length - 1)
                 {
-                    c.Append((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5560), 59074));
+                    builder.Append((string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5560), 59074));
                 }
             }
-            return c.ToString();
+            return builder.ToString();
         }
 
         public static byte[] toHexBytes(string s, string tok)
         {
-            var b = s.Split(new string[]
+            var parts = s.Split(new string[]
             {
                 tok
             }, StringSplitOptions.None);
-            var c =
-                b.Length;
-            var e = new byte[c];
-            for (var i = 0; i < c; i++)
+            var length = parts.Length;
+            var bytes = new byte[length];
+            for (var i = 0; i < length; i++)
             {
-                e[i] = Convert.ToByte(b[i], 16);
+                bytes[i] = Convert.ToByte(parts[i], 16);
             }
-            return e;
+            return bytes;
         }
 
         public static string toHashString(byte[] src)
@@ -50,15 +49,15 @@ namespace CyleDor.MJIO
                 (string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5566), 59807));
         }
 
-        private static byte[] XorBytes(byte[] b, byte[] c)
+        private static byte[] XorBytes(byte[] b, byte[] key)
         {
-            var e = b.Length;
-            var i = new byte[e];
-            for (var o = 0; o < e; o++)
+            var length = b.Length;
+            var result = new byte[length];
+            for (var i = 0; i < length; i++)
             {
-                i[o] = (byte) (b[o] ^ c[o % c.Length] & 255);
+                result[i] = (byte) (b[i] ^ key[i % key.Length] & 255);
             }
-            return i;
+            return result;
         }
 
         public static byte[] uEncryptS(string serverurl)
@@ -71,15 +70,15 @@ namespace CyleDor.MJIO
             return XorBytes(Encoding.UTF8.GetBytes(listurl.Trim()), ListUrlKey);
         }
 
-        private static string XorToString(byte[] b, byte[] c)
+        private static string XorToString(byte[] b, byte[] key)
         {
-            var e = b.Length;
-            var i = new byte[e];
-            for (var o = 0; o < e; o++)
+            var length = b.Length;
+            var result = new byte[length];
+            for (var i = 0; i < length; i++)
             {
-                i[o] = (byte) (b[o] ^ c[o % c.Length] & 255);
+                result[i] = (byte) (b[i] ^ key[i % key.Length] & 255);
             }
-            return Encoding.UTF8.GetString(i);
+            return Encoding.UTF8.GetString(result);
         }
 
         public static string uDecryptL(byte[] b)
@@ -89,42 +88,38 @@ namespace CyleDor.MJIO
 
         public static string uDecryptS(byte[] b)
         {
-            return
-                XorToString(b, ServerUrlKey);
+            return XorToString(b, ServerUrlKey);
         }
 
         public static byte[] dDecrypt(string s)
         {
-            var b = s.Trim().Split(new[]
+            var parts = s.Trim().Split(new[]
             {
                 (string)MgYacbOS8RbDcC1k8W.JANqXSj5kGVKTgvkQ0.mr8t8IfNZo(
                     xdAcI4GUnGE67BOe22.IRZ3A4mnTXuKqhRAET.In1tfXcpNL(5572), 59613)
             }, StringSplitOptions.None);
-            var c =
-                new byte[b.Length - 4];
-            var e = new byte[4];
-            e[0] = Convert.ToByte(b[0], 16);
-            e[1] = Convert.ToByte(b[1], 16);
-            e[2] = Convert.ToByte(b[b.Length - 2], 16);
-            e[3] = Convert.ToByte(b[b.Length - 1], 16);
-            for (var i = 0; i < c.Length; i++)
+            var data = new byte[parts.Length - 4];
+            var key = new byte[4];
+            key[0] = Convert.ToByte(parts[0], 16);
+            key[1] = Convert.ToByte(parts[1], 16);
+            key[2] = Convert.ToByte(parts[parts.Length - 2], 16);
+            key[3] = Convert.ToByte(parts[parts.Length - 1], 16);
+            for (var i = 0; i < data.Length; i++)
             {
-                c[i] = (byte) ((Convert.ToByte(b[i + 2],
-                                    16) ^ e[i %
-                                              e.Length]) & 255);
+                data[i] = (byte) ((Convert.ToByte(parts[i + 2], 16) ^ key[i % key.Length]) & 255);
             }
-            return c;
+            return data;
         }
 
         public static byte[] mDecrypt(byte[] b)
         {
-            var c = new byte[b.Length];
-            var e = b.Length;
-            for (var i = 0; i < e; i++)
+            var result = new byte[b.Length];
+            var length = b.Length;
+            for (var i = 0; i < length; i++)
             {
-                c[i] = (byte) ((b[i] ^ DataKey[i % DataKey.Length]) & 255);
+                result[i] = (byte) ((b[i] ^ DataKey[i % DataKey.Length]) & 255);
             }
-            return c;
+            return result;
         }
     }
 }
