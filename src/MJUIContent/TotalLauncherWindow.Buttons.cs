@@ -9,7 +9,6 @@ using CyleDor.Connector;
 using CyleDor.MJCommons.MJLogView;
 using System.ComponentModel;
 using System.Security.Permissions;
-using static System.Windows.Forms.AxHost;
 
 namespace CyleDor.MJUIContent
 {
