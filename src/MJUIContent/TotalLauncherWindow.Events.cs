@@ -107,7 +107,7 @@ namespace CyleDor.MJUIContent
 
             if (string.Compare(e.Url.ToString(), "about:blank") == 0) return;
 
-            addEventHandler();
+            loadListInfo();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -163,7 +163,7 @@ namespace CyleDor.MJUIContent
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void addEventHandler()
+        private void loadListInfo()
         {
             HtmlElement listElement = webBrowserList.Document.GetElementById("ClientUpdate");
 
